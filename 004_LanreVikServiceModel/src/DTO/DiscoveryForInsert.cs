@@ -1,0 +1,11 @@
+namespace LanreVik.ServiceModel.DTO;
+
+/// <summary>
+/// Insert shape without Id or Reference.
+/// </summary>
+public class DiscoveryForInsert
+{
+    public string Name { get; set; }
+    public string Title { get; set; }
+    public bool Active { get; set; }
+}

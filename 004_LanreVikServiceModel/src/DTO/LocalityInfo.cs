@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace LanreVik.ServiceModel.DTO
+{
+  /// <summary>
+  /// Locality details split into administrative and informative lists.
+  /// </summary>
+  public class LocalityInfo
+  {
+    public List<Administrative> Administrative { get; set; }
+  
+    public List<Informative> Informative { get; set; }
+  }
+}

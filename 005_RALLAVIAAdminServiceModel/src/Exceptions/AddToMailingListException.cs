@@ -1,0 +1,14 @@
+using System;
+
+namespace RALLAVIA.Admin.ServiceModel.Exceptions
+{
+    public class AddToMailingListException : Exception
+    {
+        /// <summary>
+        /// The message is used exactly as given.
+        /// </summary>
+        public AddToMailingListException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace RALLAVIA.Admin.ServiceModel.Exceptions
+{
+    public class CompanyNotFoundException : Exception
+    {
+        /// <summary>
+        /// The message is used exactly as given.
+        /// </summary>
+        public CompanyNotFoundException(string message) : base(message)
+        {
+        }
+    }
+}

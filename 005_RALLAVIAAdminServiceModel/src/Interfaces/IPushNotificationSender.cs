@@ -1,0 +1,9 @@
+using RALLAVIA.Admin.ServiceModel.DTO;
+
+namespace RALLAVIA.Admin.ServiceModel.Interfaces
+{
+    public interface IPushNotificationSender
+    {
+        void Send(PushNotification message);
+    }
+}
