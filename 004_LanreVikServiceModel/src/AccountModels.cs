@@ -70,4 +70,6 @@ namespace LanreVik.ServiceModel
     /// </summary>
     [Route("/account/session", "GET,POST", Summary = "Get session info using a bearer token")]
     public class AccountSession : IReturn<AccountSessionResponse> { }
+
+    public class AccountSessionResponse : AuthenticateResponse { }
 }

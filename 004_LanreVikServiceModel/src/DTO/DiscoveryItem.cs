@@ -1,4 +1,5 @@
 using ServiceStack.Model;
+using GeoTerritory = LanreVik.Db.GeoTerritory;
 
 namespace LanreVik.ServiceModel.DTO;
 

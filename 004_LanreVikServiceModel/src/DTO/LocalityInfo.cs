@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Administrative = LanreVik.Db.Initializer.Administrative;
+using Informative = LanreVik.Db.Initializer.Informative;
 
 namespace LanreVik.ServiceModel.DTO
 {

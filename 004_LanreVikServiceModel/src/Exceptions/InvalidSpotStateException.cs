@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LanreVik.Db.Model.Enums.Id;
 
 namespace LanreVik.ServiceModel.Exceptions
 {

@@ -6,6 +6,10 @@ using System.Data;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
+using EmbedAccount = LanreVik.Db.EmbedAccount;
+using GeoContinent = LanreVik.Db.GeoContinent;
+using GeoCountry = LanreVik.Db.GeoCountry;
+using GeoTerritory = LanreVik.Db.GeoTerritory;
 namespace LanreVik.ServiceModel.Interfaces;
 /// <summary>
 /// Account is used as the read, insert and update type alike.
