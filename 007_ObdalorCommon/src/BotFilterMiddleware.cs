@@ -63,7 +63,9 @@ public class BotFilterMiddleware
         try
         {
             var text = string.Empty;
-            using (HttpResponseMessage response = await httpClient.GetAsync("https://botlist.example/data/bot-ips-7d.txt").ConfigureAwait(false))
+            // The setting LANREVIK_BOT_IPS_URL names where the list is read; without it, the published list.
+            var url = Environment.GetEnvironmentVariable("LANREVIK_BOT_IPS_URL") ?? "https://botlist.example/data/bot-ips-7d.txt";
+            using (HttpResponseMessage response = await httpClient.GetAsync(url).ConfigureAwait(false))
             using (HttpContent content = response.Content)
             {
                 text = await content.ReadAsStringAsync().ConfigureAwait(false);

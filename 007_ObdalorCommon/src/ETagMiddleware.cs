@@ -1,5 +1,6 @@
 using System.Security.Cryptography;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Net.Http.Headers;
 
 /// <summary>
 /// Gives each successful GET response an ETag made from a hash of its body; a request whose
@@ -37,9 +38,10 @@ public class ETagMiddleware
 
             if (context.Response.StatusCode == StatusCodes.Status200OK && !context.Response.Headers.ContainsKey("ETag"))
             {
-                var etag = "\"" + Convert.ToBase64String(SHA256.HashData(buffer.ToArray())) + "\"";
-                context.Response.Headers["ETag"] = etag;
-                if (context.Request.Headers.IfNoneMatch.Any(value => value == etag || value == "*"))
+                var etag = new EntityTagHeaderValue("\"" + Convert.ToBase64String(SHA256.HashData(buffer.ToArray())) + "\"");
+                context.Response.Headers["ETag"] = etag.ToString();
+                // If-None-Match may list several tags and compares weakly (RFC 9110 13.1.2).
+                if (context.Request.GetTypedHeaders().IfNoneMatch.Any(tag => tag.Equals(EntityTagHeaderValue.Any) || tag.Compare(etag, false)))
                 {
                     context.Response.StatusCode = StatusCodes.Status304NotModified;
                     context.Response.ContentLength = null;

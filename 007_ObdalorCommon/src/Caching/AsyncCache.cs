@@ -105,7 +105,20 @@ public class AsyncCache<T> where T : class
     /// </summary>
     void Refresh()
     {
-        T data = GetData();
+        T data;
+        try
+        {
+            data = GetData();
+        }
+        catch
+        {
+            // A failed refresh keeps the old data and leaves the next read to start another one.
+            lock (StateLock)
+            {
+                CurrentState = State.OnLine;
+            }
+            throw;
+        }
         lock (StateLock)
         {
             RefreshedOn = DateTime.UtcNow;
