@@ -82,7 +82,7 @@ namespace Obdalor.Common
 
             if (type.IsEnum)
             {
-                return Convert.ToInt32(Enum.Parse(type, text, true));
+                return Enum.Parse(type, text, true);
             }
 
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);

@@ -384,9 +384,16 @@ FROM spot_change sc
         {
             var latString = lat.ToString("G", CultureInfo.InvariantCulture);
             var lngString = lng.ToString("G", CultureInfo.InvariantCulture);
-            return null;
+            // The service answers upper-case codes, as the caller compares them.
+            return client.Get<ReverseGeocodeResponse>($"{ReverseGeocodeUrl}?latitude={latString}&longitude={lngString}&localityLanguage=en")?.countryCode;
         }
     }
+
+    /// <summary>
+    /// The reverse-geocoding service; the setting LANREVIK_GEOCODE_URL points it elsewhere, such as a
+    /// stand-in on this machine.
+    /// </summary>
+    public string ReverseGeocodeUrl { get; set; } = Environment.GetEnvironmentVariable("LANREVIK_GEOCODE_URL") ?? "https://api.bigdatacloud.net/data/reverse-geocode-client";
 
     public class ReverseGeocodeResponse
     {
@@ -440,7 +447,7 @@ FROM spot_change sc
         {
             var latString = lat.ToString("G", CultureInfo.InvariantCulture);
             var lngString = lng.ToString("G", CultureInfo.InvariantCulture);
-            var result = client.Get<ReverseGeocodeResponse>($"https://api.bigdatacloud.net/data/reverse-geocode-client?latitude={latString}&longitude={lngString}&localityLanguage=en");
+            var result = client.Get<ReverseGeocodeResponse>($"{ReverseGeocodeUrl}?latitude={latString}&longitude={lngString}&localityLanguage=en");
             return result;
         }
     }

@@ -15,6 +15,31 @@ namespace ServiceStack.OrmLite
         public Type FieldType => PropertyInfo.PropertyType;
         public bool IsPrimaryKey { get; set; }
         public bool AutoIncrement { get; set; }
+        public bool IsRequired { get; set; }
+        public bool IsIndexed { get; set; }
+        public bool IsUnique { get; set; }
+        public string DefaultValue { get; set; }
+        public int? FieldLength { get; set; }
+        public Type ReferencesType { get; set; }
+
+        /// <summary>
+        /// Reference types and Nullable&lt;T&gt; may hold NULL.
+        /// </summary>
+        public bool IsNullable => !FieldType.IsValueType || Nullable.GetUnderlyingType(FieldType) != null;
+
+        public object GetValue(object obj) => PropertyInfo.GetValue(obj);
+
+        /// <summary>
+        /// Read-only properties (computed getters) are left alone.
+        /// </summary>
+        public void SetValue(object obj, object value)
+        {
+            var setter = PropertyInfo.GetSetMethod(true);
+            if (setter != null)
+            {
+                setter.Invoke(obj, new[] { value ?? (FieldType.IsValueType ? Activator.CreateInstance(FieldType) : null) });
+            }
+        }
     }
 
     public class ModelDefinition
@@ -31,6 +56,16 @@ namespace ServiceStack.OrmLite
             return FieldDefinitions.FirstOrDefault(f => f.Name == propertyName)
                 ?? FieldDefinitions.FirstOrDefault(f => string.Equals(f.Name, propertyName, StringComparison.OrdinalIgnoreCase))
                 ?? FieldDefinitions.FirstOrDefault(f => string.Equals(f.FieldName, propertyName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// The field a result column belongs to: by column name, then by property name.
+        /// </summary>
+        public FieldDefinition GetFieldDefinitionByColumn(string columnName)
+        {
+            return FieldDefinitions.FirstOrDefault(f => f.FieldName == columnName)
+                ?? FieldDefinitions.FirstOrDefault(f => string.Equals(f.FieldName, columnName, StringComparison.OrdinalIgnoreCase))
+                ?? FieldDefinitions.FirstOrDefault(f => string.Equals(f.Name, columnName, StringComparison.OrdinalIgnoreCase));
         }
 
         public static ModelDefinition For(Type type)
@@ -60,6 +95,12 @@ namespace ServiceStack.OrmLite
                     PropertyInfo = property,
                     AutoIncrement = property.GetCustomAttribute<AutoIncrementAttribute>() != null,
                     IsPrimaryKey = property.GetCustomAttribute<PrimaryKeyAttribute>() != null,
+                    IsRequired = property.GetCustomAttribute<RequiredAttribute>() != null,
+                    IsIndexed = property.GetCustomAttribute<IndexAttribute>() != null,
+                    IsUnique = property.GetCustomAttribute<IndexAttribute>()?.Unique == true,
+                    DefaultValue = property.GetCustomAttribute<DefaultAttribute>()?.DefaultValue,
+                    FieldLength = property.GetCustomAttribute<StringLengthAttribute>()?.MaximumLength,
+                    ReferencesType = property.GetCustomAttribute<ReferencesAttribute>()?.Type,
                 });
             }
 

@@ -1,5 +1,5 @@
 // Stand-in for ServiceStack.OrmLite's SqlExpression<T> (not served by NuGet here): it collects
-// the query's parts; the OrmLite stand-in turns them into SQL with parameters.
+// the query's parts and writes them as PostgreSQL with parameters.
 using System.Linq.Expressions;
 
 namespace ServiceStack.OrmLite
@@ -7,6 +7,12 @@ namespace ServiceStack.OrmLite
     public interface ISqlExpression
     {
         ModelDefinition ModelDef { get; }
+
+        /// <summary>
+        /// SELECT of the table's columns with WHERE, ORDER BY, LIMIT and OFFSET; the values are
+        /// added to parameters.
+        /// </summary>
+        string ToSelectStatement(List<object> parameters);
     }
 
     public class SqlExpression<T> : ISqlExpression
@@ -91,6 +97,52 @@ namespace ServiceStack.OrmLite
             Offset = skip;
             Rows = rows;
             return this;
+        }
+
+        public string ToSelectStatement(List<object> parameters)
+        {
+            var columns = string.Join(", ", ModelDef.FieldDefinitions.Select(f => NamingStrategy.Quote(f.FieldName)));
+            var sql = "SELECT " + columns + " FROM " + NamingStrategy.Quote(ModelDef.Name) + WhereClause(parameters);
+            if (OrderByParts.Count > 0)
+            {
+                sql += " ORDER BY " + string.Join(", ", OrderByParts.Select(a => a.Sql
+                    ?? SqlWriter.Column(a.Expression.Body, ModelDef) + (a.Desc ? " DESC" : string.Empty)));
+            }
+
+            if (Rows.HasValue)
+            {
+                sql += " LIMIT " + SqlWriter.AddParam(parameters, Rows.Value);
+            }
+
+            if (Offset.HasValue)
+            {
+                sql += " OFFSET " + SqlWriter.AddParam(parameters, Offset.Value);
+            }
+
+            return sql;
+        }
+
+        /// <summary>
+        /// Counts the rows the filter matches; ordering and paging are left out.
+        /// </summary>
+        public string ToCountStatement(List<object> parameters)
+        {
+            return "SELECT COUNT(*) FROM " + NamingStrategy.Quote(ModelDef.Name) + WhereClause(parameters);
+        }
+
+        /// <summary>
+        /// " WHERE part1 AND part2 ...", or empty without parts.
+        /// </summary>
+        public string WhereClause(List<object> parameters)
+        {
+            if (WhereParts.Count == 0)
+            {
+                return string.Empty;
+            }
+
+            return " WHERE " + string.Join(" AND ", WhereParts.Select(part => part is (string sql, object[] filterParams)
+                ? "(" + SqlWriter.Raw(sql, filterParams, parameters) + ")"
+                : SqlWriter.Where((LambdaExpression)part, ModelDef, parameters)));
         }
 
         /// <summary>
