@@ -3,16 +3,21 @@ using ServiceStack.Model;
 namespace LanreVik.ServiceModel.DTO
 {
     /// <summary>
-    /// Values needed to insert a shop; IShopRepository names it, nothing fills it yet.
+    /// Values needed to insert a shop.
     /// </summary>
     public class ShopForInsert
     {
+        public string Name { get; set; }
+        public double Lat { get; set; }
+        public double Lng { get; set; }
+        public string CountryCode { get; set; }
+        public int ShopRelationTypeId { get; set; }
     }
 
     /// <summary>
     /// Editable values of a shop, addressed by Id.
     /// </summary>
-    public class ShopForUpdate : IHasId<int>
+    public class ShopForUpdate : ShopForInsert, IHasId<int>
     {
         public int Id { get; set; }
     }
