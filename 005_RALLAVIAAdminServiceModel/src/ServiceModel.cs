@@ -7,7 +7,7 @@ using ServiceStack.DataAnnotations;
 using RALLAVIA.Admin.ServiceModel.DTO;
 using Obdalor.Common;
 using RALLAVIA.Admin.ServiceModel.Interfaces;
-using Obdalor.Common.DTO.Email;
+using static Obdalor.Common.DTO.Email;
 
 namespace RALLAVIA.Admin.ServiceModel
 {
@@ -76,8 +76,8 @@ namespace RALLAVIA.Admin.ServiceModel
     {
         public CustomerValidator()
         {
-            // With Stop cascade, each rule stops at its first failing validator; the separate
-            // rules on LastName and Email are still all evaluated.
+            // With Stop cascade, validation ends at the first failing rule: a missing LastName is
+            // reported alone and the Email rules are not evaluated.
             CascadeMode = CascadeMode.Stop;
             RuleFor(r => r.LastName).NotEmpty().WithErrorCode("lastNameRequired");
             // Format is only checked when an address is given, so an empty e-mail is accepted

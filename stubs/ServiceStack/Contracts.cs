@@ -83,6 +83,14 @@ namespace ServiceStack
             Name = name;
         }
 
+        /// <summary>
+        /// The allowed values are the names of the enum's members.
+        /// </summary>
+        public ApiAllowableValuesAttribute(string name, Type enumType) : this(name)
+        {
+            Values = Enum.GetNames(enumType);
+        }
+
         public string Name { get; set; }
         public string[] Values { get; set; }
     }

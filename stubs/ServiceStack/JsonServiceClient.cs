@@ -2,7 +2,7 @@
 // HttpClient, serialized with ServiceStack.Text.
 namespace ServiceStack
 {
-    public class JsonServiceClient : IDisposable
+    public partial class JsonServiceClient : IDisposable
     {
         private readonly HttpClient httpClient = new HttpClient();
 

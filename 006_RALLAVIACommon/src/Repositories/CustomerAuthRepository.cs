@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using RALLAVIA.Common.Interfaces;
 using RALLAVIA.Admin.ServiceModel;
+using RALLAVIA.Admin.ServiceModel.DTO;
 using ServiceStack;
 using ServiceStack.Auth;
 
@@ -26,7 +27,7 @@ namespace RALLAVIA.Common.Repositories
             });
         }
 
-        public IUserAuth CreateUserAuth(RALLAVIA.Admin.ServiceModel.DTO.NewCustomerAccount newUser)
+        public IUserAuth CreateUserAuth(NewCustomerAccount newUser)
         {
             var jsonBackendServiceClient = GetBackendClient();
             var requ = newUser.ConvertTo<CustomerAuthCreate>();
@@ -43,7 +44,7 @@ namespace RALLAVIA.Common.Repositories
 
         public IUserAuth CreateUserAuth(IUserAuth newUser, string password)
         {
-            var customerUserAuth = newUser.ConvertTo<RALLAVIA.Admin.ServiceModel.DTO.NewCustomerAccount>();
+            var customerUserAuth = newUser.ConvertTo<NewCustomerAccount>();
             customerUserAuth.Password = password;
 
             // The address becomes a house number only when the whole text is an integer. For

@@ -6,7 +6,6 @@ using RALLAVIA.Common.ServiceModel;
 using RALLAVIA.Common.DTO;
 using RALLAVIA.Common.Exceptions;
 using System.Threading.Tasks;
-using ServiceStack.Configuration;
 
 namespace RALLAVIA.Common.Services
 {

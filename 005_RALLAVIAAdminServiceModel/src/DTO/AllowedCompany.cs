@@ -1,0 +1,9 @@
+namespace RALLAVIA.Admin.ServiceModel.DTO
+{
+    /// <summary>
+    /// A company that a user may work in.
+    /// </summary>
+    public class AllowedCompany
+    {
+    }
+}
