@@ -2,7 +2,6 @@ using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Globalization;
-using FFImageLoading;
 using ServiceStack;
 using Controls.UserDialogs.Maui;
 using LanreVik.Services;
@@ -169,7 +168,7 @@ public partial class App : Application
         NavigationService.Configure("DiscoverySpotsPage", typeof(Views.DiscoverySpotsPage));
 
         DependencyService.Register<DGBackendService>();
-        DependencyService.RegisterSingleton(new PartnerRepository());
+        DependencyService.RegisterSingleton<LanreVik.ServiceModel.Interfaces.IPartnerRepository>(new PartnerRepository());
 
         try {
             // The stored language wins. With none stored, the device UI language is used.

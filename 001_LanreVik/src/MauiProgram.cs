@@ -1,16 +1,25 @@
+#if ANDROID
 using Android.App;
 using Android.Content.Res;
+#endif
 using FFImageLoading.Maui;
+#if ANDROID
 using Java.Security;
 using Javax.Net.Ssl;
+#endif
 using Microsoft.Maui.Controls.Hosting;
+#if ANDROID
 using Microsoft.Maui.Controls.Compatibility.Hosting;
+#endif
 using LanreVik.Controls;
+#if ANDROID
 using LanreVik.Droid.PlatformSpecific;
-using LanreVik.Helpers;
+#endif
 using LanreVik.Services;
+#if ANDROID
 using LanreVik.Droid.Renderers;
 using LanreVik.Handlers;
+#endif
 using Controls.UserDialogs.Maui;
 using Plugin.LatestVersion;
 using Microsoft.Maui.Controls;
@@ -20,7 +29,9 @@ using System.Net.Security;
 using CommunityToolkit.Maui;
 using CommunityToolkit.Maui.Core;
 using SkiaSharp.Views.Maui.Controls.Hosting;
+#if ANDROID
 using Xamarin.Android.Net;
+#endif
 using Microsoft.Maui.Storage;
 using Microsoft.Maui.LifecycleEvents;
 
@@ -32,19 +43,23 @@ namespace LanreVik
         {
             var builder = MauiApp.CreateBuilder();
 
+#if ANDROID
             // This is registered before Build so the single shared instance is already available
             // when pages resolve IHttpClientCreator through DependencyService.
             DependencyService.RegisterSingleton<IHttpClientCreator>(new HttpClientCreator());
             // This runs before any page is built, so the border removal applies to every input
             // field created afterwards.
             FormHandler.RemoveBorders();
+#endif
 
             return builder
                 .UseMauiCommunityToolkit()
                 .UseFFImageLoading()
                 .UseUserDialogs(true, () => { })
                 .UseMauiApp<App>()
+#if ANDROID
                 .UseMauiCompatibility()
+#endif
                 .UseSkiaSharp()
                 .ConfigureFonts(fonts =>
                 {
@@ -67,6 +82,7 @@ namespace LanreVik
                        // recorded before any page queries it.
                        essentials.UseVersionTracking();
                    })
+#if ANDROID
                 .ConfigureMauiHandlers(handlers => {
                     handlers.AddCompatibilityRenderer(typeof(AdvancedFrame), typeof(AdvancedFrameRendererDroid));
                     // Mapping a built-in control type replaces its default handler for every
@@ -78,6 +94,7 @@ namespace LanreVik
                     handlers.AddCompatibilityRenderer(typeof(Microsoft.Maui.Controls.Slider), typeof(CustomSliderRenderer));
                     handlers.AddCompatibilityRenderer(typeof(Microsoft.Maui.Controls.TabbedPage), typeof(CustomTabbedPageRenderer));
                 })
+#endif
                 .Build();
         }
     }

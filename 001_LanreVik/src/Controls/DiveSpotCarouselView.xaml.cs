@@ -1,5 +1,4 @@
 using LanreVik.Models;
-using static LanreVik.Controllers.CacheController;
 
 namespace LanreVik.Controls;
 

@@ -79,7 +79,7 @@ namespace LanreVik.Controls
         {
             // The tapped image's URL is matched to a map's Url to find where the browser starts.
             // If no map matches, the index is -1.
-            var img = ((sender as Image)?.Source as UriImageSource).Uri.OriginalString;
+            var img = ((sender as Microsoft.Maui.Controls.Image)?.Source as UriImageSource).Uri.OriginalString;
             var index = Maps.IndexOf(Maps.FirstOrDefault(a => a.Url == img));
             // The photos keep the order of Maps, so the index lines up. Each photo prefers
             // DetailUrl and falls back to Url.

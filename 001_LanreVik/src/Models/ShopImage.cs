@@ -1,3 +1,5 @@
+using LanreVik.ServiceModel.DTO;
+
 namespace LanreVik.Models
 {
   /// <summary>

@@ -2,6 +2,9 @@ using LanreVik.Models;
 using LanreVik.ServiceModel;
 using LanreVik.ServiceModel.DTO;
 using Spot = LanreVik.Models.Spot;
+using DiveLog = LanreVik.Models.DiveLog;
+using SearchResult = LanreVik.Models.SearchResult;
+using Shop = LanreVik.Models.Shop;
 
 namespace LanreVik.Services;
 

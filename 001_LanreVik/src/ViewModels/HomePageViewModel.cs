@@ -8,7 +8,6 @@ using LanreVik.Db;
 using LanreVik.Models;
 using LanreVik.Services;
 using LanreVik.Views;
-using Mapsui.Tiling.Layers;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
@@ -140,7 +139,7 @@ public class HomePageViewModel : BaseViewModel
         {
             return new Command(async () =>
             {
-                MainThread.BeginInvokeOnMainThread(() => this.IsBusy = true);
+                Application.Current.Dispatcher.Dispatch(() => this.IsBusy = true);
 
                 // Set new image
                 this.TopImage = $"{App.CdnUrl}g/app/hero/{((DateTime.Now.Millisecond % 13) + 1)}";
@@ -165,7 +164,7 @@ public class HomePageViewModel : BaseViewModel
 
                 // After ConfigureAwait(false) this runs off the UI thread, so UI-bound state and
                 // the view are updated via the main thread.
-                MainThread.BeginInvokeOnMainThread(() =>
+                Application.Current.Dispatcher.Dispatch(() =>
                 {
                     this.IsBusy = false;
                     // The refresh control is only made visible on Android.

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using LanreVik.Services;
 using Microsoft.Maui.Controls;
 using ServiceStack;
-using ServiceStack.Logging;
 
 namespace LanreVik.ViewModels
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Input;
-using LanreVik.Models.Moods;
 using LanreVik.ServiceModel;
 using LanreVik.Services;
 using LanreVik.Utility;

@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using LanreVik.Models.Moods;
 using LanreVik.Services;
 using LanreVik.Utility;
 

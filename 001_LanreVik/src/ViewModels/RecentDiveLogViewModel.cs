@@ -100,7 +100,7 @@ public class RecentDiveLogViewModel : BaseViewModel, IAnimatable
 		        this.IsLocked = spot.Premium && !this.Backend.IsPremium;
 			}
 
-			var logs = await Backend.GetLatestLogs(0, 5,
+			var logs = await Backend.GetLatestLogs(0, 5, null,
 				spotReference: spotReference);
 
 	        foreach (var diveLog in logs)

@@ -4,6 +4,8 @@ using LanreVik.ServiceModel;
 using LanreVik.ServiceModel.DTO;
 using LanreVik.Services;
 using LanreVik.Utility;
+using Image = LanreVik.Models.Image;
+using Shop = LanreVik.Models.Shop;
 
 namespace LanreVik.ViewModels;
 
@@ -28,8 +30,8 @@ public class ShopViewModel : BaseViewModel
             Shop = s;
             // Resolves the country display name from the shop's coordinates and country code
             // before the images are built.
-            GeoCountryInfo info = (await backend.GetLocation(s.Lat, s.Lng, s.CountryCode)).geoCountryInfo;
-            CountryName = TextProvider.GetCountryAndTerritory(info);
+            GeoCountryInfo info = (await backend.GetLocation(s.Lat, s.Lng, s.CountryCode, null)).country;
+            CountryName = TextProvider.GetCountryAndTerritory(info, null);
             // Only text-photo images are shown, in sequence-number order; medium URLs are used for
             // the list and large ones for the detail view.
             Images = s.Images.Where(x => x.IdImageType == (int)EnumSpotImageType.TEXT_PHOTO)

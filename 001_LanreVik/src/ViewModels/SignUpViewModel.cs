@@ -129,7 +129,7 @@ namespace LanreVik.ViewModels
                     // null goes on to Register.
                     if (Password?.Length < PasswordMinLength)
                     {
-                        UserDialogs.Instance.ShowToast(new Controls.UserDialogs.Maui.ToastConfig()
+                        UserDialogs.Instance.ShowToast(new global::Controls.UserDialogs.Maui.ToastConfig()
                         {
                             Message = $"Password should be at least {PasswordMinLength} characters long",
                             Position = ToastPosition.Bottom,

@@ -5,6 +5,7 @@ using LanreVik.Resx;
 using LanreVik.Services;
 using LanreVik.ServiceModel.DTO;
 using LanreVik.Utility;
+using SpotDetails = LanreVik.Models.SpotDetails;
 
 namespace LanreVik.ViewModels
 {

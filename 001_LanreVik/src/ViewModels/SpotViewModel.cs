@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using CommunityToolkit.Maui.Core.Platform;
 using Controls.UserDialogs.Maui;
-using LanreVik.Db;
 using LanreVik.Models;
 using LanreVik.Resx;
 using LanreVik.Services;
@@ -19,6 +18,7 @@ using Microsoft.Maui.Graphics;
 using ServiceStack;
 using Color = Microsoft.Maui.Graphics.Color;
 using Image = LanreVik.Models.Image;
+using SpotMapKind = LanreVik.ServiceModel.DTO.SpotMapKind;
 
 namespace LanreVik.ViewModels
 {
@@ -320,7 +320,7 @@ namespace LanreVik.ViewModels
                         Difficulty = diffString.Trim();
                         // Difficulties without a listed color, and the case where none is defined,
                         // fall back to Transparent.
-                        DifficultyColor = spotCircumstances.Suitabilities.Where(x => x.Difficulty != SuitabilityDifficulty.Undefined).FirstOrDefault()?.Difficulty switch
+                        DifficultyColor = (SuitabilityDifficulty?)spotCircumstances.Suitabilities.Where(x => (SuitabilityDifficulty)x.Difficulty != SuitabilityDifficulty.Undefined).FirstOrDefault()?.Difficulty switch
                         {
                             SuitabilityDifficulty.Beginner => Color.FromHex("17b43c"),
                             SuitabilityDifficulty.Intermediate => Color.FromHex("038ece"),
@@ -344,11 +344,11 @@ namespace LanreVik.ViewModels
                         DetailUrl = a.Urls.Original,
                         Type = a.Kind switch
                         {
-                            SpotMapKind.DgMap => "Divers Guide Map",
-                            SpotMapKind.DgOldSchoolMap => "Divers Guide Map",
-                            SpotMapKind.DetailMap => "Detailed Map",
-                            SpotMapKind.WreckMap => "Wreck Map",
-                            SpotMapKind.LocalMap => "Local Map",
+                            SpotMapKind.Map => "Divers Guide Map",
+                            SpotMapKind.Gis => "Divers Guide Map",
+                            SpotMapKind.Detail => "Detailed Map",
+                            SpotMapKind.Wreck => "Wreck Map",
+                            SpotMapKind.Area => "Local Map",
                             _ => throw new ArgumentOutOfRangeException(nameof(a.Kind)),
                         },
                     }).ToList();
@@ -437,10 +437,10 @@ namespace LanreVik.ViewModels
             var latitude = spot.Latitude.ToString("#,0.000", CultureInfo.InvariantCulture);
             var longitude = spot.Longitude.ToString("#,0.000", CultureInfo.InvariantCulture);
             await Clipboard.SetTextAsync($"lat={latitude} lng={longitude}");
-            Controls.UserDialogs.Maui.UserDialogs.Instance.ShowToast(new ToastConfig
+            global::Controls.UserDialogs.Maui.UserDialogs.Instance.ShowToast(new ToastConfig
             {
                 Message = AppResources.TextCopied + ": " + $"lat={latitude} lng={longitude}",
-                Position = Controls.UserDialogs.Maui.ToastPosition.Bottom,
+                Position = global::Controls.UserDialogs.Maui.ToastPosition.Bottom,
                 BackgroundColor = Color.FromArgb("#FF8333"),
             });
             IsBusy = false;

@@ -116,7 +116,7 @@ namespace LanreVik.ViewModels
                 return new Command(async () =>
                 {
 
-                    var codes = await backend.GetPremiumCodes();
+                    var codes = await backend.GetPremiumCodes(App.GetTimeOutToken("GetPremiumCodes"));
                     // Premium means this device is registered under an active code that has no end
                     // date or an end date still in the future.
                     HasPremium = codes.Where(a => a.IsActive && (a.Enddate == null || a.Enddate > DateTime.Now)).SelectMany(a => a.Registrations).Any(a => a.DeviceTag == App.IdService.GetDeviceId());

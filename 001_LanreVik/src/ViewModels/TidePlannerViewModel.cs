@@ -8,7 +8,6 @@ using LanreVik.Resx;
 using LanreVik.Services;
 using LanreVik.Uitiity;
 using LanreVik.Utility;
-using FFImageLoading;
 using Microsoft.Maui.Controls;
 using ServiceStack;
 

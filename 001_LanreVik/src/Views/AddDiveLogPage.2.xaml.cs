@@ -1,7 +1,6 @@
 using LanreVik.ViewModels;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
-using LanreVik.Core;
 
 namespace LanreVik.Views;
 
@@ -11,6 +10,8 @@ namespace LanreVik.Views;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class AddDiveLogPage : ContentPage
 {
+	private AddDiveLogPage addDiveLogPage;
+	private AddDiveLogViewModel addDiveLogViewModel;
 
 	/// <inheritdoc />
 	public AddDiveLogPage()

@@ -4,9 +4,21 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace LanreVik.Views;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class EditProfilePage : ContentPage
 {
+    private EditProfileViewModel editProfileViewModel;
+    private CommunityToolkit.Maui.Behaviors.StatusBarBehavior sb;
+
+    /// <summary>
+    /// The profile tab of MainPage creates the page itself; InitializeComponent makes its view
+    /// model.
+    /// </summary>
+    public EditProfilePage()
+    {
+        InitializeComponent();
+        Title = Resx.AppResources.EditProfile;
+    }
+
     /// <summary>
     /// The view model arrives through the constructor, so the page must be resolved from the DI
     /// container.

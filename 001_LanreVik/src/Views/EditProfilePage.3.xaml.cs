@@ -6,8 +6,11 @@ namespace LanreVik.Views
 {
     public partial class EditProfilePage : global::Microsoft.Maui.Controls.ContentPage
     {
-        private sealed partial class bc
+        private sealed partial class CertificationItemTemplate
         {
+            // The page the template's items live on: its resources and named view model.
+            internal object root;
+
             internal object LoadDataTemplate()
             {
                 // The chip and the remove button's background share this grey.

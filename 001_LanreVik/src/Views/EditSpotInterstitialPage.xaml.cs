@@ -1,4 +1,3 @@
-using LanreVik.Interfaces;
 using LanreVik.Resx;
 using Obdalor.Common;
 using Microsoft.Maui.Controls.PlatformConfiguration;
@@ -23,6 +22,6 @@ public partial class EditSpotInterstitialPage : ContentPage
     {
         base.OnAppearing();
 
-        (App.NavigationService.MainPage as NavigationPage).BarTextColor = Colors.White;
+        (App.NavigationService.MainPage as Microsoft.Maui.Controls.NavigationPage).BarTextColor = Colors.White;
     }
 }

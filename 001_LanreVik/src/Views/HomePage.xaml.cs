@@ -93,7 +93,7 @@ namespace LanreVik.Views
             {
                 ScrollViewPrepared = false;
                 
-                MainThread.BeginInvokeOnMainThread(async () =>
+                Dispatcher.Dispatch(async () =>
                 {
                     if (DeviceInfo.Platform == DevicePlatform.Android)
                         refreshImage.Margin = new Thickness(0, 4, 0, 4);

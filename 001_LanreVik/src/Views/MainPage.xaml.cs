@@ -6,7 +6,7 @@ using Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;
 
 namespace LanreVik.Views
 {
-    public partial class MainPage : TabbedPage
+    public partial class MainPage : Microsoft.Maui.Controls.TabbedPage
     {
         public MainPage()
         {

@@ -1,12 +1,8 @@
 using CommunityToolkit.Maui;
-using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Extensions;
 using Mapsui;
-using Mapsui.Layers;
-using Mapsui.Tiling;
 using Mapsui.UI.Maui;
-using Mapsui.Widgets;
 using LanreVik.DataTemplateSelectors;
 using Microsoft.Maui.Dispatching;
 using Microsoft.Maui.Graphics;

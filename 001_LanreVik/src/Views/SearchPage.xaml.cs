@@ -13,6 +13,78 @@ namespace LanreVik.Views
 {
     public partial class SearchPage : ContentPage
     {
+        private SearchViewModel searchViewModel;
+        private Entry searchEntry;
+
+        public SearchPage()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The search runs once typing pauses for 300 ms; an emptied entry runs it too, which
+        /// clears the results.
+        /// </summary>
+        private void OnEntryLoaded(object sender, EventArgs e)
+        {
+            searchEntry.Behaviors.Add(new CommunityToolkit.Maui.Behaviors.UserStoppedTypingBehavior
+            {
+                StoppedTypingTimeThreshold = 300,
+                Command = searchViewModel.SearchCommand
+            });
+
+            searchEntry.Focus();
+        }
+
+        private static object LoadHeaderTemplate()
+        {
+            var label = new Label
+            {
+                FontAttributes = FontAttributes.Bold,
+                TextColor = Colors.Black,
+                Margin = new Thickness(0, 10, 0, 0),
+                FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label))
+            };
+            label.SetBinding(Label.TextProperty, "Text");
+            return new ViewCell { View = label };
+        }
+
+        private static object LoadSpotTemplate() => ResultCell(withImage: true);
+
+        private static object LoadRegionTemplate() => ResultCell(withImage: false);
+
+        private static object LoadShopTemplate() => ResultCell(withImage: true);
+
+        private static object LoadUserProfileTemplate() => ResultCell(withImage: true);
+
+        private static object LoadUndefinedTemplate() => new ViewCell { View = new ContentView() };
+
+        private static object LoadEmptyTemplate() => new ViewCell { View = new ContentView() };
+
+        /// <summary>
+        /// A result row: its picture when it has one, its text and, below it, its description.
+        /// </summary>
+        private static ViewCell ResultCell(bool withImage)
+        {
+            var row = new HorizontalStackLayout { Spacing = 10, Padding = new Thickness(0, 5) };
+
+            if (withImage)
+            {
+                var image = new Image { WidthRequest = 40, HeightRequest = 40, Aspect = Aspect.AspectFill };
+                image.SetBinding(Image.SourceProperty, "ImageUrl");
+                image.SetBinding(VisualElement.IsVisibleProperty, "HasImageUrl");
+                row.Add(image);
+            }
+
+            var text = new Label { TextColor = Colors.Black };
+            text.SetBinding(Label.TextProperty, "Text");
+            var description = new Label { TextColor = Color.FromArgb("#828E9C"), FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)) };
+            description.SetBinding(Label.TextProperty, "Description");
+            row.Add(new VerticalStackLayout { text, description });
+
+            return new ViewCell { View = row };
+        }
+
         /// <summary>
         /// Builds the whole page in code; the attributes promise callers that searchViewModel and
         /// searchEntry are non-null once this returns, so both must be assigned on every path.

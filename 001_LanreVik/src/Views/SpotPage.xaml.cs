@@ -1,13 +1,10 @@
 using LanreVik.Behaviors;
 using LanreVik.Controls;
-using LanreVik.Helpers;
 using LanreVik.Models;
 using LanreVik.Resx;
 using LanreVik.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
-using Mapsui.Tiling.Layers;
 using SQLite;
-using BruTile.Predefined;
 using LanreVik.Services;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls.Xaml;
@@ -17,6 +14,14 @@ namespace LanreVik.Views;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class SpotPage : ContentPage
 {
+    private SpotViewModel spotViewModel;
+    private TopBar topBar;
+
+    public SpotPage()
+    {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// Looks up an application-wide resource by key at build time; a missing key throws rather than
     /// binding later, so every key used here must exist in the app resources.

@@ -24,6 +24,6 @@ public partial class SubscribePage : ContentPage
 		base.OnAppearing();
 		
 		// Set the navigation bar text color
-		(App.NavigationService.MainPage as NavigationPage).BarTextColor = Colors.White;
+		(App.NavigationService.MainPage as Microsoft.Maui.Controls.NavigationPage).BarTextColor = Colors.White;
 	}
 }

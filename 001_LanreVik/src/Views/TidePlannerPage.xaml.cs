@@ -1,4 +1,3 @@
-using LanreVik.Database;
 using LanreVik.Models;
 using LanreVik.ViewModels;
 using System;
@@ -6,10 +5,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
-using LanreVik.Common.Extensions;
-using SkiaSharp;
-using LanreVik.Helpers;
-using CommunityToolkit.Maui.Core.Extensions;
 
 namespace LanreVik.Views;
 [XamlCompilation(XamlCompilationOptions.Compile)]

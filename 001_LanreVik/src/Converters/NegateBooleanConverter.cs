@@ -1,0 +1,20 @@
+using System.Globalization;
+
+namespace LanreVik.Converters
+{
+	/// <summary>
+	/// Turns true into false and back, both ways.
+	/// </summary>
+	public class NegateBooleanConverter : IValueConverter
+	{
+		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			return !(value is bool b && b);
+		}
+
+		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			return !(value is bool b && b);
+		}
+	}
+}
