@@ -1,0 +1,79 @@
+using System.Reflection;
+using Controls.UserDialogs.Maui;
+using LanreVik.Host;
+using LanreVik.Utility;
+using LanreVik.Views;
+using Microsoft.Maui;
+using Microsoft.Maui.Dispatching;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace LanreVik.Tests;
+
+public class AppTests : IDisposable
+{
+    private readonly string phoneData = Path.Combine(Path.GetTempPath(), "lanrevik-app-tests-" + Guid.NewGuid().ToString("N"));
+    private readonly UiThread ui = new UiThread();
+
+    public AppTests()
+    {
+        DispatcherProvider.SetCurrent(new UiDispatcher(ui));
+        Essentials.Install(phoneData, "1.0");
+        FontSizes.Install();
+    }
+
+    public void Dispose()
+    {
+        ui.Dispose();
+        Directory.Delete(phoneData, true);
+    }
+
+    private const string PendingBackendCall = "This backend call comes with";
+
+    // PageNames that App never configures: opening them is refused.
+    private static readonly string[] Unregistered = { PageNames.RegionPage, PageNames.NotificationsPage, PageNames.MapFilterPage };
+
+    [Fact]
+    public async Task App_from_MauiProgram_opens_every_page_it_registers()
+    {
+        var keys = typeof(PageNames).GetFields(BindingFlags.Public | BindingFlags.Static)
+            .Select(x => (string)x.GetValue(null))
+            .Except(Unregistered)
+            .ToList();
+
+        await ui.Run(async () =>
+        {
+            var mauiApp = MauiProgram.CreateMauiApp();
+            var app = (App)mauiApp.Services.GetRequiredService<IApplication>();
+            Assert.IsType<PreStartPage>(app.MainPage);
+            // The constructor's language and version tracking worked: it shows no error alert.
+            Assert.Empty(UserDialogs.Open);
+
+            // Signed in: the tabs, whose current tab is where pages are pushed.
+            app.MainPage = new MainPage();
+
+            foreach (var key in keys)
+            {
+                try
+                {
+                    await App.NavigationService.NavigateTo(key);
+                }
+                catch (NotImplementedException e) when (e.Message.StartsWith(PendingBackendCall))
+                {
+                    // The page is open; what it loads comes with a later issue.
+                }
+                Assert.Equal(key == PageNames.DiveLogDetailsPage ? "DiveLogDetailsPage" : key, App.NavigationService.MainPage.Navigation.NavigationStack.Last().GetType().Name);
+                await App.NavigationService.GoBack();
+            }
+
+            foreach (var key in Unregistered)
+            {
+                await Assert.ThrowsAsync<ArgumentException>(() => App.NavigationService.NavigateTo(key));
+            }
+        });
+
+        // What the pages load in the background may only fail for the backend calls that are
+        // still to come (DGBackendService names their issue); anything else is a fault.
+        ui.WaitIdle(TimeSpan.FromSeconds(10));
+        Assert.All(ui.Unhandled, e => Assert.StartsWith(PendingBackendCall, Assert.IsType<NotImplementedException>(e).Message));
+    }
+}
