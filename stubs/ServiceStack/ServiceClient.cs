@@ -1,7 +1,6 @@
-// Stand-in for ServiceStack.Client's IServiceClient (not served by NuGet here): a client sends a
-// request DTO to the route its [Route] gives and reads the reply as the DTO's IReturn type.
-// JsonServiceClient's working bodies for these come with the backend stand-in; until then they
-// throw NotSupportedException.
+// Stand-in for ServiceStack.Client's IServiceClient and WebServiceException (not served by NuGet
+// here): a client sends a request DTO to the route its [Route] gives and reads the reply as the
+// DTO's IReturn type; an error reply becomes a WebServiceException.
 namespace ServiceStack
 {
     public interface IServiceClient
@@ -17,31 +16,39 @@ namespace ServiceStack
         Task PostAsync(IReturnVoid requestDto);
     }
 
-    public partial class JsonServiceClient : IServiceClient
+    /// <summary>
+    /// An error answer: its HTTP status and the ResponseStatus it carried.
+    /// </summary>
+    public class WebServiceException : Exception
     {
-        public TResponse Get<TResponse>(IReturn<TResponse> requestDto)
+        public WebServiceException(int statusCode, string statusDescription, ResponseStatus responseStatus, string responseBody)
+            : base(responseStatus?.Message ?? statusDescription)
         {
-            throw HostStandIn.NotYet("JsonServiceClient.Get");
+            StatusCode = statusCode;
+            StatusDescription = statusDescription;
+            ResponseStatus = responseStatus;
+            ResponseBody = responseBody;
         }
 
-        public TResponse Post<TResponse>(IReturn<TResponse> requestDto)
+        public int StatusCode { get; }
+
+        public string StatusDescription { get; }
+
+        public ResponseStatus ResponseStatus { get; }
+
+        public string ResponseBody { get; }
+
+        /// <summary>
+        /// The ResponseStatus's error code, else the status description.
+        /// </summary>
+        public string ErrorCode
         {
-            throw HostStandIn.NotYet("JsonServiceClient.Post");
+            get { return ResponseStatus?.ErrorCode ?? StatusDescription; }
         }
 
-        public Task<TResponse> GetAsync<TResponse>(IReturn<TResponse> requestDto)
+        public string ErrorMessage
         {
-            throw HostStandIn.NotYet("JsonServiceClient.GetAsync");
-        }
-
-        public Task<TResponse> PostAsync<TResponse>(IReturn<TResponse> requestDto)
-        {
-            throw HostStandIn.NotYet("JsonServiceClient.PostAsync");
-        }
-
-        public Task PostAsync(IReturnVoid requestDto)
-        {
-            throw HostStandIn.NotYet("JsonServiceClient.PostAsync");
+            get { return ResponseStatus?.Message; }
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for ServiceStack's auth types (ServiceStack.Interfaces and ServiceStack.dll, not served
 // by NuGet here): the session, tokens, details and user-auth store that 005 and 006 implement or
-// call. Filling sessions and details and the authenticate service come with the backend stand-in;
-// until then those members throw NotSupportedException.
+// call, the authenticate service (sign-out; signing in is the backend's own /account/login) and
+// the helpers that fill sessions and details.
+using System.Reflection;
 using ServiceStack.Web;
 
 namespace ServiceStack
@@ -12,8 +13,9 @@ namespace ServiceStack
     }
 
     /// <summary>
-    /// Signs in or, with provider "logout", signs the session out.
+    /// With provider "logout", signs the request's session out.
     /// </summary>
+    [Route("/auth/{provider}", "POST")]
     public class Authenticate : IReturn<AuthenticateResponse>
     {
         public string provider { get; set; }
@@ -23,7 +25,13 @@ namespace ServiceStack
     {
         public Task<object> PostAsync(Authenticate request)
         {
-            throw HostStandIn.NotYet("AuthenticateService.PostAsync");
+            if (request.provider != "logout")
+            {
+                throw new NotSupportedException("Only \"logout\" is handled here; signing in goes through the host's own login.");
+            }
+
+            Request.RemoveSession();
+            return Task.FromResult<object>(new AuthenticateResponse());
         }
     }
 
@@ -44,6 +52,18 @@ namespace ServiceStack
         public string PostalCode { get; set; }
 
         public string Language { get; set; }
+
+        public string UserName { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public string FirstName { get; set; }
+
+        public string LastName { get; set; }
+
+        public string Email { get; set; }
+
+        public string ProfileUrl { get; set; }
 
         /// <summary>
         /// Called by the host when it makes a new session; the base does nothing.
@@ -226,24 +246,42 @@ namespace ServiceStack.Auth
     public static class AuthExtensions
     {
         /// <summary>
-        /// Fills the session from the stored account.
+        /// Fills the session from the stored account: its profile fields, roles and permissions,
+        /// UserAuthId and UserAuthName (the user name, else the e-mail). The session keeps its own id.
         /// </summary>
         public static void PopulateSession(this IAuthSession session, IUserAuth userAuth, IAuthRepository authRepo)
         {
-            throw HostStandIn.NotYet("IAuthSession.PopulateSession");
-        }
-
-        public static string GetProfileUrl(this IAuthSession session)
-        {
-            throw HostStandIn.NotYet("IAuthSession.GetProfileUrl");
+            var id = session.Id;
+            session.PopulateWithNonDefaultValues(userAuth);
+            session.Id = id;
+            session.UserAuthId = userAuth.Id.ToString();
+            session.UserAuthName = userAuth.UserName ?? userAuth.Email;
+            session.Roles = userAuth.Roles ?? new List<string>();
+            session.Permissions = userAuth.Permissions ?? new List<string>();
         }
 
         /// <summary>
-        /// Copies the token values into the details where the details have none.
+        /// The picture URL the session carries (null when it has none).
+        /// </summary>
+        public static string GetProfileUrl(this IAuthSession session)
+        {
+            return (session as AuthUserSession)?.ProfileUrl;
+        }
+
+        /// <summary>
+        /// Copies the token values into the details where the details have none; with
+        /// overwriteReserved the provider and its user id are taken from the tokens even when set.
         /// </summary>
         public static void PopulateMissing(this IUserAuthDetails details, IAuthTokens tokens, bool overwriteReserved = false)
         {
-            throw HostStandIn.NotYet("IUserAuthDetails.PopulateMissing");
+            if (overwriteReserved)
+            {
+                details.Provider = tokens.Provider;
+                details.UserId = tokens.UserId;
+            }
+
+            FillMissing(typeof(IAuthTokens), details, tokens);
+            FillMissing(typeof(IUserAuthDetailsExtended), details, tokens);
         }
 
         /// <summary>
@@ -251,7 +289,20 @@ namespace ServiceStack.Auth
         /// </summary>
         public static void PopulateMissingExtended(this IUserAuthDetailsExtended instance, IUserAuthDetailsExtended other)
         {
-            throw HostStandIn.NotYet("IUserAuthDetailsExtended.PopulateMissingExtended");
+            FillMissing(typeof(IUserAuthDetailsExtended), instance, other);
+        }
+
+        private static void FillMissing(Type contract, object target, object source)
+        {
+            foreach (var property in contract.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                var current = property.GetValue(target);
+                var offered = property.GetValue(source);
+                if ((current == null || current as string == "") && offered != null && offered as string != "")
+                {
+                    property.SetValue(target, offered);
+                }
+            }
         }
     }
 }
