@@ -1,4 +1,5 @@
 using Controls.UserDialogs.Maui;
+using LanreVik.Resx;
 using LanreVik.Models;
 using LanreVik.ServiceModel;
 using LanreVik.ServiceModel.DTO;
@@ -16,7 +17,6 @@ namespace LanreVik.Services;
 /// </summary>
 public class DGBackendService : IBackendService
 {
-    private const string Account = "issue 5, the backend stand-in";
     private const string SpotJobs = "issue 7, the spot jobs";
     private const string ShopJobs = "issue 8, the shop jobs";
     private const string DiveLogJobs = "issue 9, the dive log jobs";
@@ -26,10 +26,39 @@ public class DGBackendService : IBackendService
 
     public string BearerToken { get; set; }
     public string RefreshToken { get; set; }
-    public string UserName { get; set; }
-    public string Password { get; set; }
-    public int UserId { get; set; }
-    public bool IsPremium { get; set; }
+
+    // The signed-in user is kept in the preferences, where App.DoStart finds it on the next start.
+    public string UserName
+    {
+        get => Preferences.Get("username", null);
+        set => Preferences.Set("username", value);
+    }
+
+    public string Password
+    {
+        get => Preferences.Get("password", null);
+        set => Preferences.Set("password", value);
+    }
+
+    public int UserId
+    {
+        get => Preferences.Get("user_id", 0);
+        set => Preferences.Set("user_id", value);
+    }
+
+    public bool IsPremium
+    {
+        get => Preferences.Get("is_premium", false);
+        set => Preferences.Set("is_premium", value);
+    }
+
+    private AccountProfileResponse myProfile;
+    private List<string> favoriteSpots = new List<string>();
+
+    /// <summary>
+    /// A client for the backend that carries the session's bearer token.
+    /// </summary>
+    private JsonServiceClient Client => new JsonServiceClient(App.BackendUrl) { BearerToken = BearerToken };
 
     // A call not yet made fails as a server call would: its task faults, it does not throw.
     private static Task Pending(string issue) =>
@@ -38,18 +67,177 @@ public class DGBackendService : IBackendService
     private static Task<T> Pending<T>(string issue) =>
         Task.FromException<T>(new NotImplementedException($"This backend call comes with {issue}."));
 
-    public Task<LoginResponse> Login(string username, string password) => Pending<LoginResponse>(Account);
-    public Task Logout() => Pending(Account);
-    public Task AfterLogin() => Pending(Account);
-    public Task<LoginResponse> Register(string username, string password) => Pending<LoginResponse>(Account);
-    public Task CompleteAccount(string firstName, string lastName, string description, List<string> certifications) => Pending(Account);
-    public Task<bool> IsPasswordValid(string password) => Pending<bool>(Account);
-    public Task UpdatePassword(string password) => Pending(Account);
-    public Task<bool> ForgotPassword(string email) => Pending<bool>(Account);
-    public Task<bool> TerminateAccount() => Pending<bool>(Account);
-    public Task<AccountProfileResponse> GetMyProfile(CancellationToken ct, bool forceNewInstance = false) => Pending<AccountProfileResponse>(Account);
-    public Task<ProfileResponse> GetProfile(string reference, CancellationToken ct) => Pending<ProfileResponse>(Account);
-    public Task UploadProfilePhoto(byte[] imageBytes, string fileName) => Pending(Account);
+    /// <summary>
+    /// Signs in and keeps the session's token and the credentials; a refused sign-in throws.
+    /// </summary>
+    public async Task<LoginResponse> Login(string username, string password)
+    {
+        var response = await Client.PostAsync(new LoginRequest { UserName = username, Password = password });
+        BearerToken = response.BearerToken;
+        RefreshToken = response.RefreshToken;
+        UserName = username;
+        Password = password;
+        return response;
+    }
+
+    /// <summary>
+    /// Ends the session on the server, when there is one, and forgets the signed-in user.
+    /// </summary>
+    public async Task Logout()
+    {
+        if (!BearerToken.IsNullOrEmpty())
+        {
+            try
+            {
+                await Client.PostAsync(new Authenticate { provider = "logout" });
+            }
+            catch (WebServiceException)
+            {
+                // A session the server already ended needs no ending.
+            }
+        }
+
+        BearerToken = null;
+        RefreshToken = null;
+        Preferences.Remove("username");
+        Preferences.Remove("password");
+        Preferences.Remove("user_id");
+        Preferences.Remove("is_premium");
+        myProfile = null;
+        favoriteSpots = new List<string>();
+    }
+
+    /// <summary>
+    /// Loads what the signed-in user's screens read: the saved spots.
+    /// </summary>
+    public async Task AfterLogin()
+    {
+        favoriteSpots = await GetFavoriteSpots(CancellationToken.None);
+    }
+
+    /// <summary>
+    /// Creates the account. A refusal comes back in the response's ResponseStatus, as the sign-up
+    /// page reads it; the names are asked for afterwards, so the address stands in for them until
+    /// CompleteAccount.
+    /// </summary>
+    public async Task<LoginResponse> Register(string username, string password)
+    {
+        var name = username.Split('@')[0];
+        var language = AppResources.Culture?.TwoLetterISOLanguageName;
+        try
+        {
+            var response = await Client.PostAsync(new AccountRegister
+            {
+                Email = username,
+                Password = password,
+                FirstName = name,
+                LastName = name,
+                DisplayName = name,
+                Language = NewCustomerAccount.AllowedLanguages.Contains(language) ? language : "nl",
+            });
+            return new LoginResponse { UserName = username, ResponseStatus = response.ResponseStatus };
+        }
+        catch (WebServiceException ex)
+        {
+            return new LoginResponse { ResponseStatus = ex.ResponseStatus };
+        }
+    }
+
+    public async Task CompleteAccount(string firstName, string lastName, string description, List<string> certifications)
+    {
+        await Client.PostAsync(new UpdatePersonalDataRequest { FirstName = firstName, LastName = lastName, DisplayName = $"{firstName} {lastName}" });
+        await Client.PostAsync(new UpdateProfileRequest { Certifications = certifications, Description = description });
+        myProfile = null;
+    }
+
+    /// <summary>
+    /// Whether the signed-in user's password is this one: a sign-in that keeps the session.
+    /// </summary>
+    public async Task<bool> IsPasswordValid(string password)
+    {
+        try
+        {
+            await new JsonServiceClient(App.BackendUrl).PostAsync(new LoginRequest { UserName = UserName, Password = password });
+            return true;
+        }
+        catch (WebServiceException)
+        {
+            return false;
+        }
+    }
+
+    public async Task UpdatePassword(string password)
+    {
+        await Client.PostAsync(new UpdatePasswordRequest { NewPassword = password });
+        Password = password;
+    }
+
+    /// <summary>
+    /// Asks for a reset code by e-mail; true when the server took the request.
+    /// </summary>
+    public async Task<bool> ForgotPassword(string email)
+    {
+        try
+        {
+            await Client.PostAsync(new AccountForgotPassword { Email = email, ResetMethod = "Code" });
+            return true;
+        }
+        catch (WebServiceException)
+        {
+            return false;
+        }
+    }
+
+    public async Task<bool> TerminateAccount()
+    {
+        var response = await Client.PostAsync(new AccountTerminateRequest());
+        return response.IsTerminated;
+    }
+
+    /// <summary>
+    /// The signed-in user's profile, kept until forceNewInstance or a change asks for it anew.
+    /// </summary>
+    public async Task<AccountProfileResponse> GetMyProfile(CancellationToken ct, bool forceNewInstance = false)
+    {
+        if (myProfile == null || forceNewInstance)
+        {
+            myProfile = await Client.GetAsync(new AccountProfileRequest()).WaitAsync(ct);
+            UserId = myProfile.Id;
+        }
+
+        return myProfile;
+    }
+
+    /// <summary>
+    /// Another diver's public profile, or null when the reference is unknown.
+    /// </summary>
+    public async Task<ProfileResponse> GetProfile(string reference, CancellationToken ct)
+    {
+        try
+        {
+            return await Client.GetAsync(new ProfileRequest { Reference = reference }).WaitAsync(ct);
+        }
+        catch (WebServiceException ex) when (ex.StatusCode == 404)
+        {
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// Uploads the photo to the CDN and makes it the profile photo; without bytes nothing changes.
+    /// </summary>
+    public async Task UploadProfilePhoto(byte[] imageBytes, string fileName)
+    {
+        if (imageBytes == null || imageBytes.Length == 0)
+        {
+            return;
+        }
+
+        var reference = ReferenceGenerator.Generate(11);
+        var cdn = new JsonServiceClient(App.CdnUrl) { BearerToken = BearerToken };
+        await cdn.PostFileWithRequestAsync<bool>(new MemoryStream(imageBytes), fileName, new CdnProfilePhotoUpload { Reference = reference, Name = fileName });
+        myProfile = await Client.PostAsync(new UpdateProfilePhotoRequest { Reference = reference });
+    }
 
     /// <summary>
     /// Shows the loading indicator; FinishLoading hides it.
@@ -58,10 +246,15 @@ public class DGBackendService : IBackendService
 
     public void FinishLoading() => UserDialogs.Instance.HideHud();
 
-    public Task<List<string>> GetFavoriteSpots(CancellationToken ct) => Pending<List<string>>(SpotJobs);
-    public Task<List<string>> GetFavoriteShops(CancellationToken ct) => Pending<List<string>>(ShopJobs);
+    public Task<List<string>> GetFavoriteSpots(CancellationToken ct) => Client.GetAsync(new AccountFavoriteSpotsRequest()).WaitAsync(ct);
+    public Task<List<string>> GetFavoriteShops(CancellationToken ct) => Client.GetAsync(new AccountFavoriteShopsRequest()).WaitAsync(ct);
 
-    public Task<List<PremiumCode>> GetPremiumCodes(CancellationToken ct) => Pending<List<PremiumCode>>(ProfileJobs);
+    public async Task<List<PremiumCode>> GetPremiumCodes(CancellationToken ct)
+    {
+        var response = await Client.GetAsync(new AccountPremiumCodesRequest()).WaitAsync(ct);
+        return response.Items ?? new List<PremiumCode>();
+    }
+
     public Task<AddPremiumCodeResponse> AddPremiumCode(string code) => Pending<AddPremiumCodeResponse>(ProfileJobs);
     public Task DeleteRegistration(int id) => Pending(ProfileJobs);
     public Task<AddPremiumCodeResponse> AddDevice(string code) => Pending<AddPremiumCodeResponse>(ProfileJobs);
