@@ -29,6 +29,11 @@ public class AppTests : IDisposable
 
     private const string PendingBackendCall = "This backend call comes with";
 
+    // Nobody is signed in, so the backend refuses the account's own calls.
+    private static bool Expected(Exception e) =>
+        e is NotImplementedException && e.Message.StartsWith(PendingBackendCall)
+        || e is ServiceStack.WebServiceException { StatusCode: 401 };
+
     // PageNames that App never configures: opening them is refused.
     private static readonly string[] Unregistered = { PageNames.RegionPage, PageNames.NotificationsPage, PageNames.MapFilterPage };
 
@@ -39,6 +44,9 @@ public class AppTests : IDisposable
             .Select(x => (string)x.GetValue(null))
             .Except(Unregistered)
             .ToList();
+
+        var backend = await LanreVik.Backend.BackendHost.StartAsync("http://127.0.0.1:0");
+        App.BackendUrl = App.CdnUrl = LanreVik.Backend.BackendHost.Url(backend);
 
         await ui.Run(async () =>
         {
@@ -57,7 +65,7 @@ public class AppTests : IDisposable
                 {
                     await App.NavigationService.NavigateTo(key);
                 }
-                catch (NotImplementedException e) when (e.Message.StartsWith(PendingBackendCall))
+                catch (Exception e) when (Expected(e))
                 {
                     // The page is open; what it loads comes with a later issue.
                 }
@@ -72,8 +80,10 @@ public class AppTests : IDisposable
         });
 
         // What the pages load in the background may only fail for the backend calls that are
-        // still to come (DGBackendService names their issue); anything else is a fault.
+        // still to come (DGBackendService names their issue) or that need a signed-in user;
+        // anything else is a fault.
         ui.WaitIdle(TimeSpan.FromSeconds(10));
-        Assert.All(ui.Unhandled, e => Assert.StartsWith(PendingBackendCall, Assert.IsType<NotImplementedException>(e).Message));
+        await backend.DisposeAsync();
+        Assert.All(ui.Unhandled, e => Assert.True(Expected(e), e.ToString()));
     }
 }
