@@ -51,8 +51,11 @@ namespace LanreVik.Backend
 
             // The LanreVik services come first: where 004 and 006 declare the same route, 004's
             // request (the shape the app reads) is answered, through 006's service.
-            var controller = new ServiceController(typeof(AccountService), typeof(CdnService),
-                typeof(AcccountService), typeof(ValidateService), typeof(AuthenticateService));
+            var lanreVikServices = typeof(BackendHost).Assembly.GetTypes()
+                .Where(t => t.Namespace == typeof(AccountService).Namespace && typeof(Service).IsAssignableFrom(t))
+                .OrderBy(t => t.Name);
+            var controller = new ServiceController(lanreVikServices
+                .Concat(new[] { typeof(AcccountService), typeof(ValidateService), typeof(AuthenticateService) }).ToArray());
 
             var builder = WebApplication.CreateBuilder();
             builder.Logging.ClearProviders();

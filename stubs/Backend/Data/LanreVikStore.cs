@@ -8,7 +8,7 @@ namespace LanreVik.Backend.Data
     /// per signed-up customer an account (reference, certifications, description, photo),
     /// favourites and premium codes, plus the uploaded profile photos.
     /// </summary>
-    public class LanreVikStore
+    public partial class LanreVikStore
     {
         private readonly object gate = new object();
         private readonly List<Account> accounts = new List<Account>();

@@ -6,10 +6,11 @@ using ServiceStack;
 namespace LanreVik.Backend.Data
 {
     /// <summary>
-    /// What the backend starts with, read from seed.json: spots and shops (004's DTO shapes) and the
-    /// address book the back office's postal-code lookup uses. Later parts add their own lists.
+    /// What the backend starts with, read from seed.json and the seed.*.json files beside it: spots
+    /// and shops (004's DTO shapes) and the address book the back office's postal-code lookup uses.
+    /// Later parts add their own lists (in their own part of this class) and files.
     /// </summary>
-    public class Seed
+    public partial class Seed
     {
         public List<AddressRange> Addresses { get; set; } = new List<AddressRange>();
 
@@ -17,9 +18,26 @@ namespace LanreVik.Backend.Data
 
         public List<Shop> Shops { get; set; } = new List<Shop>();
 
+        /// <summary>
+        /// Reads the file, then adds the lists of each seed.*.json file in its folder to its own.
+        /// </summary>
         public static Seed Load(string path)
         {
-            return File.ReadAllText(path).FromJson<Seed>();
+            var seed = File.ReadAllText(path).FromJson<Seed>();
+            foreach (var file in Directory.GetFiles(Path.GetDirectoryName(Path.GetFullPath(path)), "seed.*.json").Order())
+            {
+                var more = File.ReadAllText(file).FromJson<Seed>();
+                foreach (var list in typeof(Seed).GetProperties().Where(p => typeof(System.Collections.IList).IsAssignableFrom(p.PropertyType)))
+                {
+                    var items = (System.Collections.IList)list.GetValue(seed);
+                    foreach (var item in (System.Collections.IList)list.GetValue(more))
+                    {
+                        items.Add(item);
+                    }
+                }
+            }
+
+            return seed;
         }
     }
 
