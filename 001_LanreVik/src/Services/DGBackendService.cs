@@ -283,10 +283,87 @@ public class DGBackendService : IBackendService
     public Task<List<Spot>> GetSpotsWithTideInfo() => Pending<List<Spot>>(TideJobs);
     public Task<ServiceModel.DTO.SpotInfo> GetSpotCircumstances(string reference) => Pending<ServiceModel.DTO.SpotInfo>(SpotJobs);
 
-    public Task<List<Shop>> GetShopsNear(double latitude, double longitude, int maxDistance, int skip, int take) => Pending<List<Shop>>(ShopJobs);
-    public Task<List<SearchResult>> SearchShops(SearchRequest request) => Pending<List<SearchResult>>(ShopJobs);
-    public Task<Shop> GetShop(string name) => Pending<Shop>(ShopJobs);
-    public Task<(GeoCountryInfo country, GeoTerritoryInfo territory)> GetLocation(double latitude, double longitude, string countryCode, int? territoryId) => Pending<(GeoCountryInfo country, GeoTerritoryInfo territory)>(ShopJobs);
+    /// <summary>
+    /// Active shops within maxDistance kilometers, nearest first, a page at a time.
+    /// </summary>
+    public async Task<List<Shop>> GetShopsNear(double latitude, double longitude, int maxDistance, int skip, int take)
+    {
+        var response = await Client.GetAsync(new ShopNearRequest { Lat = latitude, Lng = longitude, MaxDistance = maxDistance, Skip = skip, Take = take });
+        return response.Items.ConvertAll(s => ToShop(s, Utility.TextProvider.GetDistanceText(s.Distance)));
+    }
+
+    /// <summary>
+    /// Searches shops only, whatever kinds the request leaves in: the shop picker's list.
+    /// </summary>
+    public async Task<List<SearchResult>> SearchShops(SearchRequest request)
+    {
+        var results = await Client.GetAsync(new ShopSearchRequest { Term = request.Term, Count = request.Count, Culture = request.Culture, ActiveOnly = request.ActiveOnly, SelectableOnly = request.SelectableOnly });
+        return results.ConvertAll(r => new SearchResult
+        {
+            Reference = r.Reference,
+            Kind = (Models.SearchResultKind)r.Kind,
+            MatchType = (Models.MatchType)r.MatchType,
+            Text = r.Title,
+            Description = r.Description,
+            ImageUrl = r.ImageUrl,
+            HasImageUrl = !r.ImageUrl.IsNullOrEmpty(),
+        });
+    }
+
+    /// <summary>
+    /// The shop with this reference or, as the search page hands it, this name.
+    /// </summary>
+    public async Task<Shop> GetShop(string name) => ToShop(await Client.GetAsync(new ShopByReferenceRequest { Reference = name }), null);
+
+    private List<GeoCountryInfo> countries;
+    private List<GeoTerritoryInfo> territories;
+
+    /// <summary>
+    /// The country by its code (without one, the country whose bounds hold the point) and the
+    /// territory by its id (without one, the country's territory that holds the point).
+    /// Countries and territories are fetched once.
+    /// </summary>
+    public async Task<(GeoCountryInfo country, GeoTerritoryInfo territory)> GetLocation(double latitude, double longitude, string countryCode, int? territoryId)
+    {
+        countries ??= await Client.GetAsync(new GeoCountryInfosRequest());
+        territories ??= await Client.GetAsync(new GeoTerritoryInfosRequest());
+        var country = countryCode.IsNullOrEmpty()
+            ? countries.FirstOrDefault(c => Holds(c.Bounds, latitude, longitude))
+            : countries.FirstOrDefault(c => string.Equals(c.ISO2, countryCode, StringComparison.OrdinalIgnoreCase));
+        var territory = territoryId != null
+            ? territories.FirstOrDefault(t => t.Id == territoryId)
+            : territories.Where(t => t.IdCountry == country?.Id && Holds(t.Bounds, latitude, longitude)).FirstOrDefault();
+        return (country, territory);
+    }
+
+    private static bool Holds(GeoBounds bounds, double latitude, double longitude) =>
+        bounds != null && latitude <= bounds.TopLeft.Latitude && latitude >= bounds.BottomRight.Latitude
+        && longitude >= bounds.TopLeft.Longitude && longitude <= bounds.BottomRight.Longitude;
+
+    private static Shop ToShop(ServiceModel.DTO.Shop shop, string distance) => new Shop
+    {
+        Name = shop.Name,
+        Location = shop.City,
+        Distance = distance,
+        Address = shop.Address,
+        PhoneNumber = shop.Phone,
+        Email = shop.Email,
+        WebsiteUrl = shop.Websiteurl,
+        City = shop.City,
+        Zipcode = shop.Zipcode,
+        Lat = shop.Lat,
+        Lng = shop.Lng,
+        CountryCode = shop.CountryCode,
+        Kinds = (shop.Kinds ?? new List<ShopKind>()).ConvertAll(Utility.TextProvider.GetShopKindText),
+        Images = (shop.Images ?? new List<ServiceModel.DTO.ShopImage>()).ConvertAll(i => new Models.ShopImage
+        {
+            Id = i.Id,
+            IdImageType = i.IdImageType,
+            ImageName = i.ImageName,
+            SequenceNumber = i.SequenceNumber,
+            Urls = i.Urls,
+        }),
+    };
 
     public Task<TranslationItemsResponse> GetTranslationItems() => Pending<TranslationItemsResponse>(MapJobs);
     public Task<byte[]> GetMapBytes(double latitude, double longitude) => Pending<byte[]>(MapJobs);

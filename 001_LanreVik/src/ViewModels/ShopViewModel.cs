@@ -28,10 +28,10 @@ public class ShopViewModel : BaseViewModel
         if (parameter is Shop s)
         {
             Shop = s;
-            // Resolves the country display name from the shop's coordinates and country code
-            // before the images are built.
-            GeoCountryInfo info = (await backend.GetLocation(s.Lat, s.Lng, s.CountryCode, null)).country;
-            CountryName = TextProvider.GetCountryAndTerritory(info, null);
+            // Resolves the country and territory display name from the shop's coordinates and
+            // country code before the images are built.
+            var (info, territory) = await backend.GetLocation(s.Lat, s.Lng, s.CountryCode, null);
+            CountryName = TextProvider.GetCountryAndTerritory(info, territory);
             // Only text-photo images are shown, in sequence-number order; medium URLs are used for
             // the list and large ones for the detail view.
             Images = s.Images.Where(x => x.IdImageType == (int)EnumSpotImageType.TEXT_PHOTO)
