@@ -259,10 +259,78 @@ public class DGBackendService : IBackendService
     public Task DeleteRegistration(int id) => Pending(ProfileJobs);
     public Task<AddPremiumCodeResponse> AddDevice(string code) => Pending<AddPremiumCodeResponse>(ProfileJobs);
 
-    public Task<List<DiveLog>> GetLatestLogs(int skip, int take, string culture, string spotReference = null) => Pending<List<DiveLog>>(DiveLogJobs);
-    public Task<List<DiveLog>> GetUserLogs(int idUser, string culture, int skip, int take, string spotName = null, DateTime? date = null) => Pending<List<DiveLog>>(DiveLogJobs);
-    public Task AddDiveLog(DiveLogAdd diveLog) => Pending(DiveLogJobs);
-    public Task AddDiveLogFeedback(string reference, string feedback) => Pending(DiveLogJobs);
+    public async Task<List<DiveLog>> GetLatestLogs(int skip, int take, string culture, string spotReference = null)
+    {
+        var logs = await Client.GetAsync(new DivelogListRequest { Skip = skip, Take = take, Culture = culture ?? AppResources.Culture?.Name, SpotReference = spotReference });
+        return logs.ConvertAll(ToDiveLog);
+    }
+
+    /// <summary>
+    /// The signed-in diver's own logs (the server knows them by the session), narrowed to the
+    /// spots whose name holds spotName and to the day of date when given.
+    /// </summary>
+    public async Task<List<DiveLog>> GetUserLogs(int idUser, string culture, int skip, int take, string spotName = null, DateTime? date = null)
+    {
+        var response = await Client.GetAsync(new AccountDiveLogsRequest { Skip = skip, Take = take, Culture = culture ?? AppResources.Culture?.Name, SearchValue = spotName, SearchDate = date });
+        return (response.Items ?? new List<DiveLogInfo>()).ConvertAll(ToDiveLog);
+    }
+
+    /// <summary>
+    /// Adds the log in the app's language, then uploads each photo to the CDN under the log's
+    /// reference.
+    /// </summary>
+    public async Task AddDiveLog(DiveLogAdd diveLog)
+    {
+        var added = await Client.PostAsync(new DiveLogAddRequest
+        {
+            SpotReference = diveLog.SpotReference,
+            ShopReference = diveLog.ShopReference,
+            Remarks = diveLog.Remarks,
+            Stars = diveLog.Stars,
+            MetersVisible = diveLog.MetersVisible,
+            NrDivers = diveLog.NrDivers,
+            ParkingPlace = diveLog.ParkingPlace,
+            WaterTemperature = diveLog.WaterTemperature,
+            DepthForTemp = diveLog.DepthForTemp,
+            DateDive = diveLog.DateDive,
+            Language = diveLog.Language ?? AppResources.Culture?.TwoLetterISOLanguageName,
+        });
+
+        var cdn = new JsonServiceClient(App.CdnUrl) { BearerToken = BearerToken };
+        foreach (var photo in diveLog.Photos ?? new List<MediaFile>())
+        {
+            var fileName = Path.GetFileName(photo.Path);
+            await cdn.PostFileWithRequestAsync<bool>(new MemoryStream(await File.ReadAllBytesAsync(photo.Path)), fileName, new CdnDiveLogPhotoUpload { Reference = added.Reference, Name = fileName });
+        }
+    }
+
+    public Task AddDiveLogFeedback(string reference, string feedback) => Client.PostAsync(new DiveLogFeedbackRequest { Reference = reference, Text = feedback });
+
+    /// <summary>
+    /// A log as the lists show it: the spot's map from the CDN, the diver's avatar, the photos in
+    /// list and detail sizes, visibility and temperature as text.
+    /// </summary>
+    private static DiveLog ToDiveLog(DiveLogInfo info)
+    {
+        var location = info.Spot?.Location;
+        return new DiveLog
+        {
+            Reference = info.Reference,
+            SpotName = info.Spot?.Name,
+            SpotReference = info.Spot?.Reference,
+            Location = location == null ? null : new Location(location.Latitude, location.Longitude),
+            CreatorName = info.Creator?.Name,
+            CreatorReference = info.Creator?.Reference,
+            AvatarUrl = info.Creator?.AvatarReference == null ? null : $"{App.CdnUrl}g/profile-photo/{Uri.EscapeDataString(info.Creator.AvatarReference)}/avatar",
+            Stars = info.Stars,
+            Remarks = info.Remarks,
+            Date = info.DateDive,
+            Temperature = $"{info.WaterTemperature}°C",
+            MetersVisible = $"{info.MetersVisible} m",
+            Photos = (info.Photos ?? new List<DiveLogPhoto>()).ConvertAll(p => new Models.Image { Url = p.Urls?.Medium, DetailUrl = p.Urls?.Large }),
+            MapUrl = location == null ? null : FormattableString.Invariant($"{App.CdnUrl}images/map/{location.Latitude}/{location.Longitude}/760x380/16?drawpin=true"),
+        };
+    }
 
     public Task<List<Spot>> GetSpotsNear(double latitude, double longitude, int maxDistance, int skip, int take, string excludeSpotReference) => Pending<List<Spot>>(SpotJobs);
     public Task<bool> HasSavedSpots() => Pending<bool>(SpotJobs);
@@ -291,5 +359,5 @@ public class DGBackendService : IBackendService
     public Task<TranslationItemsResponse> GetTranslationItems() => Pending<TranslationItemsResponse>(MapJobs);
     public Task<byte[]> GetMapBytes(double latitude, double longitude) => Pending<byte[]>(MapJobs);
     public Task<List<ServiceModel.DTO.AppVersion>> GetVersions() => Pending<List<ServiceModel.DTO.AppVersion>>(ProfileJobs);
-    public Task<List<Partner>> GetPartners() => Pending<List<Partner>>(DiveLogJobs);
+    public Task<List<Partner>> GetPartners() => Client.GetAsync(new PartnerListRequest());
 }

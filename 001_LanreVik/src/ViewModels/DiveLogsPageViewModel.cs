@@ -226,9 +226,9 @@ public class DiveLogsPageViewModel : BaseViewModel
         {
             if (fetchDiveLogs is not null)
             {
-                // Skip uses DiveLogs.Count, which includes the advert items added so far. After
-                // the first page of 5 logs plus 1 advert, the next fetch skips 6.
-                var logs = await fetchDiveLogs(DiveLogs.Count, 5);
+                // Skip counts only the logs, not the advert items added after each page. After
+                // the first page of 5 logs plus 1 advert, the next fetch skips 5.
+                var logs = await fetchDiveLogs(DiveLogs.Count(x => x.Kind == DiveLogListItemKind.DiveLog), 5);
                 if (logs.Count > 0)
                 {
                     DiveLogs.AddRange(logs.ConvertAll(x => x.ConvertTo<DiveLogItem>()));

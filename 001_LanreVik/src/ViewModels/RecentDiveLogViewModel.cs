@@ -58,10 +58,11 @@ public class RecentDiveLogViewModel : BaseViewModel, IAnimatable
 		set => SetProperty(ref isLocked, value, "IsLocked");
 	}
 
-	public RecentDiveLogViewModel(string spotReference)
+	public RecentDiveLogViewModel(string spotReference, string spotName = null)
 	{
 		this.CarousselViewOpacity = 0;
 		this.spotReference = spotReference;
+		this.spotName = spotName;
 		// The diver name is shown only in the cross-spot list, where logs from different spots are
 		// mixed.
 		this.ShowName = spotReference.IsNullOrEmpty();

@@ -270,7 +270,7 @@ namespace LanreVik.ViewModels
                         DetailUrl = a.Urls.Large,
                     }).ToList();
 
-                    RecentDiveLogViewModel = new RecentDiveLogViewModel(selectedSpot.Reference);
+                    RecentDiveLogViewModel = new RecentDiveLogViewModel(selectedSpot.Reference, selectedSpot.Name);
 
                     NearbySpotsViewModel = new NearbySpotsViewModel();
                     NearbyShopsViewModel = new NearbyShopsViewModel();

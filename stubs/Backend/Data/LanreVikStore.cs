@@ -21,6 +21,9 @@ namespace LanreVik.Backend.Data
         {
             Spots = seed.Spots;
             Shops = seed.Shops;
+            DiveLogs = seed.DiveLogs;
+            Partners = seed.Partners;
+            accounts.AddRange(seed.Divers);
         }
 
         public List<Spot> Spots { get; }
