@@ -22,6 +22,9 @@ namespace LanreVik.Backend.Data
             Spots = seed.Spots;
             Shops = seed.Shops;
             Seed = seed;
+            DiveLogs = seed.DiveLogs;
+            Partners = seed.Partners;
+            accounts.AddRange(seed.Divers);
         }
 
         /// <summary>
