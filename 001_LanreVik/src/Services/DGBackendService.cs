@@ -273,14 +273,14 @@ public class DGBackendService : IBackendService
     public Task<ServiceModel.DTO.Spot> GetSpotDetails(string reference) => Pending<ServiceModel.DTO.Spot>(SpotJobs);
     public Task<CurrentCondition> GetWeatherCondition(double lat, double ln) => Pending<CurrentCondition>(SpotJobs);
     public Task<List<Tide>> GetTides(string reference, DateTime date) => Pending<List<Tide>>(SpotJobs);
-    public Task<List<Tide>> GetTidesByMonth(int month, int year) => Pending<List<Tide>>(TideJobs);
+    public Task<List<Tide>> GetTidesByMonth(int month, int year) => Client.GetAsync(new GetTideListRequest { Year = year, Month = month });
     public Task<string> GetTagText(int spotId) => Pending<string>(SpotJobs);
 
     public Task<List<SearchResult>> Search(SearchRequest request) => Pending<List<SearchResult>>(SpotJobs);
     public Task<List<GeoItem>> SearchGeoItems(double Latitude1, double longitude1, double latitude2, double longitude2, bool includeSpots, bool includeShops, double? KnownLatitude1, double? KnownLongitude1, double? KnownLatitude2, double? KnownLongitude2) => Pending<List<GeoItem>>(MapJobs);
 
     public Task ToggleFavoriteSpotSavedState(string reference) => Pending(SpotJobs);
-    public Task<List<Spot>> GetSpotsWithTideInfo() => Pending<List<Spot>>(TideJobs);
+    public async Task<List<Spot>> GetSpotsWithTideInfo() => await GetSpots(await Client.GetAsync(new GetSpotReferencesWithTideRequest()));
     public Task<ServiceModel.DTO.SpotInfo> GetSpotCircumstances(string reference) => Pending<ServiceModel.DTO.SpotInfo>(SpotJobs);
 
     public Task<List<Shop>> GetShopsNear(double latitude, double longitude, int maxDistance, int skip, int take) => Pending<List<Shop>>(ShopJobs);
