@@ -21,17 +21,17 @@ namespace LanreVik.Backend.Data
         {
             Spots = seed.Spots;
             Shops = seed.Shops;
-            Tides = new TideTable(seed.TideStations, seed.TideSpots);
+            Seed = seed;
         }
+
+        /// <summary>
+        /// What the backend started with, for the lists that other parts of this class read.
+        /// </summary>
+        public Seed Seed { get; }
 
         public List<Spot> Spots { get; }
 
         public List<Shop> Shops { get; }
-
-        /// <summary>
-        /// The tides of the seed's tide stations and spots, computed when asked.
-        /// </summary>
-        public TideTable Tides { get; }
 
         /// <summary>
         /// Where the CDN routes are served (this backend), ending in a slash.
