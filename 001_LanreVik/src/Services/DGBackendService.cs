@@ -277,7 +277,7 @@ public class DGBackendService : IBackendService
     public Task<string> GetTagText(int spotId) => Pending<string>(SpotJobs);
 
     public Task<List<SearchResult>> Search(SearchRequest request) => Pending<List<SearchResult>>(SpotJobs);
-    public Task<List<GeoItem>> SearchGeoItems(double Latitude1, double longitude1, double latitude2, double longitude2, bool includeSpots, bool includeShops, double? KnownLatitude1, double? KnownLongitude1, double? KnownLatitude2, double? KnownLongitude2) => Pending<List<GeoItem>>(MapJobs);
+    public Task<List<GeoItem>> SearchGeoItems(double Latitude1, double longitude1, double latitude2, double longitude2, bool includeSpots, bool includeShops, double? KnownLatitude1, double? KnownLongitude1, double? KnownLatitude2, double? KnownLongitude2) => Client.GetAsync(new GeoItemsInBoxRequest { Latitude1 = Latitude1, Longitude1 = longitude1, Latitude2 = latitude2, Longitude2 = longitude2, IncludeSpots = includeSpots, IncludeShops = includeShops, KnownLatitude1 = KnownLatitude1, KnownLongitude1 = KnownLongitude1, KnownLatitude2 = KnownLatitude2, KnownLongitude2 = KnownLongitude2 });
 
     public Task ToggleFavoriteSpotSavedState(string reference) => Pending(SpotJobs);
     public async Task<List<Spot>> GetSpotsWithTideInfo() => await GetSpots(await Client.GetAsync(new GetSpotReferencesWithTideRequest()));
@@ -288,8 +288,9 @@ public class DGBackendService : IBackendService
     public Task<Shop> GetShop(string name) => Pending<Shop>(ShopJobs);
     public Task<(GeoCountryInfo country, GeoTerritoryInfo territory)> GetLocation(double latitude, double longitude, string countryCode, int? territoryId) => Pending<(GeoCountryInfo country, GeoTerritoryInfo territory)>(ShopJobs);
 
-    public Task<TranslationItemsResponse> GetTranslationItems() => Pending<TranslationItemsResponse>(MapJobs);
-    public Task<byte[]> GetMapBytes(double latitude, double longitude) => Pending<byte[]>(MapJobs);
+    public Task<TranslationItemsResponse> GetTranslationItems() => Client.GetAsync(new TranslationItemsRequest { IncludeSpots = true });
+    // The spot page's map picture: the CDN's static map around the position, with a pin on it.
+    public Task<byte[]> GetMapBytes(double latitude, double longitude) => new JsonServiceClient(App.CdnUrl).GetAsync(new CdnStaticMap { Latitude = latitude, Longitude = longitude, Width = 760, Height = 380, Zoom = 16, DrawPin = true });
     public Task<List<ServiceModel.DTO.AppVersion>> GetVersions() => Pending<List<ServiceModel.DTO.AppVersion>>(ProfileJobs);
     public Task<List<Partner>> GetPartners() => Pending<List<Partner>>(DiveLogJobs);
 }
