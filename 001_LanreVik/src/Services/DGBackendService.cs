@@ -341,14 +341,14 @@ public class DGBackendService : IBackendService
     public Task<ServiceModel.DTO.Spot> GetSpotDetails(string reference) => Pending<ServiceModel.DTO.Spot>(SpotJobs);
     public Task<CurrentCondition> GetWeatherCondition(double lat, double ln) => Pending<CurrentCondition>(SpotJobs);
     public Task<List<Tide>> GetTides(string reference, DateTime date) => Pending<List<Tide>>(SpotJobs);
-    public Task<List<Tide>> GetTidesByMonth(int month, int year) => Pending<List<Tide>>(TideJobs);
+    public Task<List<Tide>> GetTidesByMonth(int month, int year) => Client.GetAsync(new GetTideListRequest { Year = year, Month = month });
     public Task<string> GetTagText(int spotId) => Pending<string>(SpotJobs);
 
     public Task<List<SearchResult>> Search(SearchRequest request) => Pending<List<SearchResult>>(SpotJobs);
-    public Task<List<GeoItem>> SearchGeoItems(double Latitude1, double longitude1, double latitude2, double longitude2, bool includeSpots, bool includeShops, double? KnownLatitude1, double? KnownLongitude1, double? KnownLatitude2, double? KnownLongitude2) => Pending<List<GeoItem>>(MapJobs);
+    public Task<List<GeoItem>> SearchGeoItems(double Latitude1, double longitude1, double latitude2, double longitude2, bool includeSpots, bool includeShops, double? KnownLatitude1, double? KnownLongitude1, double? KnownLatitude2, double? KnownLongitude2) => Client.GetAsync(new GeoItemsInBoxRequest { Latitude1 = Latitude1, Longitude1 = longitude1, Latitude2 = latitude2, Longitude2 = longitude2, IncludeSpots = includeSpots, IncludeShops = includeShops, KnownLatitude1 = KnownLatitude1, KnownLongitude1 = KnownLongitude1, KnownLatitude2 = KnownLatitude2, KnownLongitude2 = KnownLongitude2 });
 
     public Task ToggleFavoriteSpotSavedState(string reference) => Pending(SpotJobs);
-    public Task<List<Spot>> GetSpotsWithTideInfo() => Pending<List<Spot>>(TideJobs);
+    public async Task<List<Spot>> GetSpotsWithTideInfo() => await GetSpots(await Client.GetAsync(new GetSpotReferencesWithTideRequest()));
     public Task<ServiceModel.DTO.SpotInfo> GetSpotCircumstances(string reference) => Pending<ServiceModel.DTO.SpotInfo>(SpotJobs);
 
     /// <summary>
@@ -433,8 +433,9 @@ public class DGBackendService : IBackendService
         }),
     };
 
-    public Task<TranslationItemsResponse> GetTranslationItems() => Pending<TranslationItemsResponse>(MapJobs);
-    public Task<byte[]> GetMapBytes(double latitude, double longitude) => Pending<byte[]>(MapJobs);
+    public Task<TranslationItemsResponse> GetTranslationItems() => Client.GetAsync(new TranslationItemsRequest { IncludeSpots = true });
+    // The spot page's map picture: the CDN's static map around the position, with a pin on it.
+    public Task<byte[]> GetMapBytes(double latitude, double longitude) => new JsonServiceClient(App.CdnUrl).GetAsync(new CdnStaticMap { Latitude = latitude, Longitude = longitude, Width = 760, Height = 380, Zoom = 16, DrawPin = true });
     public Task<List<ServiceModel.DTO.AppVersion>> GetVersions() => Pending<List<ServiceModel.DTO.AppVersion>>(ProfileJobs);
     public Task<List<Partner>> GetPartners() => Client.GetAsync(new PartnerListRequest());
 }
