@@ -255,9 +255,26 @@ public class DGBackendService : IBackendService
         return response.Items ?? new List<PremiumCode>();
     }
 
-    public Task<AddPremiumCodeResponse> AddPremiumCode(string code) => Pending<AddPremiumCodeResponse>(ProfileJobs);
-    public Task DeleteRegistration(int id) => Pending(ProfileJobs);
-    public Task<AddPremiumCodeResponse> AddDevice(string code) => Pending<AddPremiumCodeResponse>(ProfileJobs);
+    /// <summary>
+    /// Registers this device under the code. A code the server refuses (unknown, not active,
+    /// someone else's, no devices left) comes back as the message, which is shown.
+    /// </summary>
+    public async Task<AddPremiumCodeResponse> AddPremiumCode(string code)
+    {
+        try
+        {
+            await Client.PostAsync(new AccountPremiumCodeRegisterRequest { Code = code, DeviceTag = App.IdService.GetDeviceId() });
+            return new AddPremiumCodeResponse();
+        }
+        catch (WebServiceException ex)
+        {
+            UserDialogs.Instance.ShowToast(new ToastConfig { Message = ex.Message, Position = ToastPosition.Bottom, BackgroundColor = Color.FromArgb("#FF8333") });
+            return new AddPremiumCodeResponse { Message = ex.Message };
+        }
+    }
+
+    public Task DeleteRegistration(int id) => Client.DeleteAsync(new AccountPremiumCodeRegistrationDeleteRequest { Id = id });
+    public Task<AddPremiumCodeResponse> AddDevice(string code) => AddPremiumCode(code);
 
     public Task<List<DiveLog>> GetLatestLogs(int skip, int take, string culture, string spotReference = null) => Pending<List<DiveLog>>(DiveLogJobs);
     public Task<List<DiveLog>> GetUserLogs(int idUser, string culture, int skip, int take, string spotName = null, DateTime? date = null) => Pending<List<DiveLog>>(DiveLogJobs);
@@ -290,6 +307,6 @@ public class DGBackendService : IBackendService
 
     public Task<TranslationItemsResponse> GetTranslationItems() => Pending<TranslationItemsResponse>(MapJobs);
     public Task<byte[]> GetMapBytes(double latitude, double longitude) => Pending<byte[]>(MapJobs);
-    public Task<List<ServiceModel.DTO.AppVersion>> GetVersions() => Pending<List<ServiceModel.DTO.AppVersion>>(ProfileJobs);
+    public Task<List<ServiceModel.DTO.AppVersion>> GetVersions() => Client.GetAsync(new GetAppVersionListRequest());
     public Task<List<Partner>> GetPartners() => Pending<List<Partner>>(DiveLogJobs);
 }

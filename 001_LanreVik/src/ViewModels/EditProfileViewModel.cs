@@ -58,7 +58,7 @@ public class EditProfileViewModel : BaseViewModel
         var popup = new EntryPopup("Add a certification", "", false);
         var options = new PopupOptions { CanBeDismissedByTappingOutsideOfPopup = false, Shadow = null, Shape = null };
         var result = await Application.Current?.MainPage?.ShowPopupAsync(popup, options, CancellationToken.None);
-        if (result is not null && !string.IsNullOrWhiteSpace(result.ToString()))
+        if (result is not null && !string.IsNullOrWhiteSpace(popup.GetValue()))
         {
             Certifications.Add(popup.GetValue());
             await UpdateProfile();

@@ -6,6 +6,8 @@ namespace LanreVik.Views;
 
 public partial class EntryPopup : Popup
 {
+    private readonly string startingText;
+
     /// <summary>
     /// The placeholder argument becomes the editor's starting text, not its hint text. Pass large
     /// as true to get the 200-high editor with font size 20 instead of 50 and 16.
@@ -13,7 +15,7 @@ public partial class EntryPopup : Popup
     public EntryPopup(string title, string placeholder, bool large= false)
     {
         InitializeComponent();
-        MainEntry.Text = placeholder;
+        MainEntry.Text = startingText = placeholder;
         TitleLabel.Text = title;
         btnCancel.Text = AppResources.Cancel;
         btnOK.Text = AppResources.Ok;
@@ -32,8 +34,7 @@ public partial class EntryPopup : Popup
     }
 
     /// <summary>
-    /// Cancel does not clear the editor, so after either button this returns whatever text was
-    /// typed.
+    /// After OK this returns the text typed; after Cancel the starting text again.
     /// </summary>
     public string GetValue()
     {
@@ -46,10 +47,12 @@ public partial class EntryPopup : Popup
     }
 
     /// <summary>
-    /// This closes the dialog exactly as OK does, and no result is passed back.
+    /// This closes the dialog as OK does, and no result is passed back; the editor gets its
+    /// starting text back, so the caller keeps what it had.
     /// </summary>
     private async void OnCancelButtonClicked(object? sender, EventArgs e)
     {
+        MainEntry.Text = startingText;
         await CloseAsync();
     }
 }

@@ -21,6 +21,7 @@ namespace LanreVik.Backend.Data
         {
             Spots = seed.Spots;
             Shops = seed.Shops;
+            AppVersions = seed.AppVersions;
         }
 
         public List<Spot> Spots { get; }
