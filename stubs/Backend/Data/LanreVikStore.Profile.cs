@@ -29,8 +29,8 @@ namespace LanreVik.Backend.Data
 
         /// <summary>
         /// Registers the device under the code for the user, as IPremiumCodeRegistrationRepository
-        /// does: the user takes on a code nobody holds yet; a device already registered keeps its
-        /// registration.
+        /// does: a code bought for the user's e-mail address, or for no address, is the user's from
+        /// then on; a device already registered keeps its registration.
         /// </summary>
         public PremiumCodeRegistration RegisterDevice(int userId, string email, string code, string deviceId)
         {
@@ -39,7 +39,7 @@ namespace LanreVik.Backend.Data
                 PremiumCodes(userId, email);
                 var premiumCode = premiumCodes.FirstOrDefault(c => string.Equals(c.Code, code?.Trim(), StringComparison.OrdinalIgnoreCase))
                     ?? throw new CodeInvalidException();
-                if (premiumCode.UserId != null && premiumCode.UserId != userId)
+                if (premiumCode.UserId != null ? premiumCode.UserId != userId : premiumCode.Email != null && !string.Equals(premiumCode.Email, email, StringComparison.OrdinalIgnoreCase))
                 {
                     throw new CodeDoesNotBelongToUserException();
                 }
