@@ -25,6 +25,7 @@ namespace LanreVik.Backend.Data
             DiveLogs = seed.DiveLogs;
             Partners = seed.Partners;
             accounts.AddRange(seed.Divers);
+            AppVersions = seed.AppVersions;
         }
 
         /// <summary>
