@@ -3,6 +3,7 @@ using LanreVik.Resx;
 using LanreVik.Models;
 using LanreVik.ServiceModel;
 using LanreVik.ServiceModel.DTO;
+using LanreVik.Utility;
 using DiveLog = LanreVik.Models.DiveLog;
 using SearchResult = LanreVik.Models.SearchResult;
 using Shop = LanreVik.Models.Shop;
@@ -17,7 +18,6 @@ namespace LanreVik.Services;
 /// </summary>
 public class DGBackendService : IBackendService
 {
-    private const string SpotJobs = "issue 7, the spot jobs";
     private const string ShopJobs = "issue 8, the shop jobs";
     private const string DiveLogJobs = "issue 9, the dive log jobs";
     private const string TideJobs = "issue 10, the tide jobs";
@@ -54,6 +54,7 @@ public class DGBackendService : IBackendService
 
     private AccountProfileResponse myProfile;
     private List<string> favoriteSpots = new List<string>();
+    private List<SpotTagPeriod> spotTags;
 
     /// <summary>
     /// A client for the backend that carries the session's bearer token.
@@ -264,24 +265,143 @@ public class DGBackendService : IBackendService
     public Task AddDiveLog(DiveLogAdd diveLog) => Pending(DiveLogJobs);
     public Task AddDiveLogFeedback(string reference, string feedback) => Pending(DiveLogJobs);
 
-    public Task<List<Spot>> GetSpotsNear(double latitude, double longitude, int maxDistance, int skip, int take, string excludeSpotReference) => Pending<List<Spot>>(SpotJobs);
-    public Task<bool> HasSavedSpots() => Pending<bool>(SpotJobs);
-    public Task<List<Spot>> GetSavedSpots(int take) => Pending<List<Spot>>(SpotJobs);
-    public Task<Spot> GetSpot(string spotReference) => Pending<Spot>(SpotJobs);
-    public Task<List<Spot>> GetSpots(List<string> spotReferences) => Pending<List<Spot>>(SpotJobs);
-    public Task<List<SpotImage>> GetSpotImages(string reference) => Pending<List<SpotImage>>(SpotJobs);
-    public Task<ServiceModel.DTO.Spot> GetSpotDetails(string reference) => Pending<ServiceModel.DTO.Spot>(SpotJobs);
-    public Task<CurrentCondition> GetWeatherCondition(double lat, double ln) => Pending<CurrentCondition>(SpotJobs);
-    public Task<List<Tide>> GetTides(string reference, DateTime date) => Pending<List<Tide>>(SpotJobs);
-    public Task<List<Tide>> GetTidesByMonth(int month, int year) => Pending<List<Tide>>(TideJobs);
-    public Task<string> GetTagText(int spotId) => Pending<string>(SpotJobs);
+    /// <summary>
+    /// The active spots within maxDistance km, nearest first; a failed call faults the task.
+    /// </summary>
+    public async Task<List<Spot>> GetSpotsNear(double latitude, double longitude, int maxDistance, int skip, int take, string excludeSpotReference)
+    {
+        var response = await Client.GetAsync(new SpotNearRequest { Lat = latitude, Lng = longitude, MaxDistance = maxDistance, Skip = skip, Take = take, Exclude = excludeSpotReference });
+        return response.Items.ConvertAll(x => ToSpot(x, x.Distance));
+    }
 
-    public Task<List<SearchResult>> Search(SearchRequest request) => Pending<List<SearchResult>>(SpotJobs);
+    /// <summary>
+    /// Whether the user has saved spots, as the server has them now (the saved list is kept).
+    /// </summary>
+    public async Task<bool> HasSavedSpots()
+    {
+        favoriteSpots = await GetFavoriteSpots(CancellationToken.None);
+        return favoriteSpots.Any();
+    }
+
+    public async Task<List<Spot>> GetSavedSpots(int take)
+    {
+        favoriteSpots = await GetFavoriteSpots(CancellationToken.None);
+        return await GetSpots(favoriteSpots.Take(take).ToList());
+    }
+
+    /// <summary>
+    /// The spot with the reference, or null when there is none.
+    /// </summary>
+    public async Task<Spot> GetSpot(string spotReference) => (await GetSpots(new List<string> { spotReference })).FirstOrDefault();
+
+    public async Task<List<Spot>> GetSpots(List<string> spotReferences)
+    {
+        var response = await Client.GetAsync(new SpotLookupByReferencesRequest { References = spotReferences });
+        return response.Items.ConvertAll(x => ToSpot(x));
+    }
+
+    /// <summary>
+    /// The spots of a discovery item, nearest first from the position when there is one.
+    /// </summary>
+    public async Task<List<Spot>> GetDiscoverySpots(string reference, double? latitude, double? longitude, int skip, int take)
+    {
+        var response = await Client.GetAsync(new DiscoveryItemSpotsRequest { Reference = reference, Lat = latitude, Lng = longitude, Skip = skip, Take = take });
+        return response.Items.ConvertAll(x => ToSpot(x, latitude == null ? null : x.Distance));
+    }
+
+    public Task<List<SpotImage>> GetSpotImages(string reference) => Client.GetAsync(new SpotImagesRequest { Reference = reference });
+    public Task<ServiceModel.DTO.Spot> GetSpotDetails(string reference) => Client.GetAsync(new SpotByReferenceRequest { Reference = reference });
+
+    /// <summary>
+    /// The weather at the position now, or null when the service has none.
+    /// </summary>
+    public async Task<CurrentCondition> GetWeatherCondition(double lat, double ln)
+    {
+        var weather = await Client.GetAsync(new WeatherRequest { Latitude = lat, Longitude = ln });
+        return weather?.Data?.Current_Condition?.FirstOrDefault();
+    }
+
+    /// <summary>
+    /// The spot's tides on the date; null when the spot has no tides.
+    /// </summary>
+    public Task<List<Tide>> GetTides(string reference, DateTime date) => Client.GetAsync(new GetValidTideByDateRequest { Year = date.Year, Month = date.Month, Day = date.Day, SpotReference = reference });
+    public Task<List<Tide>> GetTidesByMonth(int month, int year) => Pending<List<Tide>>(TideJobs);
+
+    /// <summary>
+    /// The texts of the spot's current tags (the tag periods are read once), joined.
+    /// </summary>
+    public async Task<string> GetTagText(int spotId)
+    {
+        spotTags ??= await Client.GetAsync(new SpotTagsRequest());
+        return spotTags.Where(x => x.SpotId == spotId)
+            .Select(x => TextProvider.GetTagText(x.SpotTagId, x.DateStart, x.DateEnd))
+            .Where(x => !x.IsNullOrEmpty())
+            .Join(", ");
+    }
+
+    public async Task<List<SearchResult>> Search(SearchRequest request)
+    {
+        var results = await Client.GetAsync(request);
+        return results.ConvertAll(x => new SearchResult
+        {
+            Reference = x.Reference,
+            Kind = (Models.SearchResultKind)x.Kind,
+            MatchType = (Models.MatchType)x.MatchType,
+            Text = x.Title,
+            Description = x.Description,
+            ImageUrl = x.ImageUrl,
+            HasImageUrl = !x.ImageUrl.IsNullOrEmpty(),
+        });
+    }
     public Task<List<GeoItem>> SearchGeoItems(double Latitude1, double longitude1, double latitude2, double longitude2, bool includeSpots, bool includeShops, double? KnownLatitude1, double? KnownLongitude1, double? KnownLatitude2, double? KnownLongitude2) => Pending<List<GeoItem>>(MapJobs);
 
-    public Task ToggleFavoriteSpotSavedState(string reference) => Pending(SpotJobs);
+    /// <summary>
+    /// Saves the spot, or unsaves it when it is among the saved spots.
+    /// </summary>
+    public async Task ToggleFavoriteSpotSavedState(string reference)
+    {
+        var request = new AccountFavoriteSpotChangeRequest { Reference = reference };
+        if (favoriteSpots.Contains(reference))
+        {
+            await Client.DeleteAsync(request);
+            favoriteSpots.Remove(reference);
+        }
+        else
+        {
+            await Client.PostAsync(request);
+            favoriteSpots.Add(reference);
+        }
+    }
+
     public Task<List<Spot>> GetSpotsWithTideInfo() => Pending<List<Spot>>(TideJobs);
-    public Task<ServiceModel.DTO.SpotInfo> GetSpotCircumstances(string reference) => Pending<ServiceModel.DTO.SpotInfo>(SpotJobs);
+
+    /// <summary>
+    /// All the spot page tells about the spot, in the app's language.
+    /// </summary>
+    public async Task<ServiceModel.DTO.SpotInfo> GetSpotCircumstances(string reference)
+    {
+        var info = await Client.GetAsync(new CompositeSpotByReferenceRequest { Reference = reference, Culture = AppResources.Culture?.TwoLetterISOLanguageName });
+        return info.ConvertTo<ServiceModel.DTO.SpotInfo>();
+    }
+
+    /// <summary>
+    /// The app's spot from the list form: the location as "region, country", the distance (km)
+    /// as text when given, saved when among the saved spots.
+    /// </summary>
+    private Spot ToSpot(SpotLookup lookup, double? distance = null) => new Spot
+    {
+        Reference = lookup.Reference,
+        Name = lookup.Name,
+        Latitude = lookup.Location.Latitude,
+        Longitude = lookup.Location.Longitude,
+        Location = new[] { lookup.Region, lookup.Country }.Where(x => !x.IsNullOrEmpty()).Join(", "),
+        Distance = distance == null ? null : TextProvider.GetDistanceText(distance.Value),
+        Rating = lookup.Rating,
+        ImageUrl = lookup.ImageUrl,
+        LargeImageUrl = lookup.ImageUrl,
+        IsPremium = lookup.IsPremium,
+        IsSaved = favoriteSpots.Contains(lookup.Reference),
+    };
 
     public Task<List<Shop>> GetShopsNear(double latitude, double longitude, int maxDistance, int skip, int take) => Pending<List<Shop>>(ShopJobs);
     public Task<List<SearchResult>> SearchShops(SearchRequest request) => Pending<List<SearchResult>>(ShopJobs);

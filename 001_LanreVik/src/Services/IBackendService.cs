@@ -76,6 +76,11 @@ public interface IBackendService
 
     Task<Spot> GetSpot(string spotReference);
     Task<List<Spot>> GetSpots(List<string> spotReferences);
+
+    /// <summary>
+    /// The spots of a discovery item; with a position the nearest first.
+    /// </summary>
+    Task<List<Spot>> GetDiscoverySpots(string reference, double? latitude, double? longitude, int skip, int take);
     Task<List<SpotImage>> GetSpotImages(string reference);
 
     /// <summary>

@@ -40,6 +40,7 @@ namespace LanreVik.ViewModels
             {
                 this.discoveryItem = discoveryItem;
                 Title = discoveryItem.Title;
+                await RefreshSpots();
             }
         }
 
@@ -55,14 +56,17 @@ namespace LanreVik.ViewModels
         async Task RefreshSpots()
         {
 
-            IsBusy = true;            
-
-            // Not awaited; IsBusy is cleared about two seconds later on a background thread.
-            Task.Run(async () =>
+            IsBusy = true;
+            try
             {
-                await Task.Delay(2000);
+                // The discovery's spots, nearest first when the phone's location is known.
+                HasGPS = App.GPSLocation != null;
+                Spots.ReplaceRange(await Backend.GetDiscoverySpots(discoveryItem.Reference, App.GPSLocation?.Latitude, App.GPSLocation?.Longitude, 0, 10));
+            }
+            finally
+            {
                 IsBusy = false;
-            });
+            }
         }
 
 
@@ -83,16 +87,15 @@ namespace LanreVik.ViewModels
         public ICommand FetchMoreCommand => new Command(async () =>
         {
             IsBusy = true;
-
-            // Placeholder for paging: it only keeps IsBusy set for about two seconds, which blocks
-            // repeated fetches.
-            Task.Run(async () =>
+            try
             {
-                await Task.Delay(2000);
+                // The next page of 10 after the spots shown.
+                Spots.AddRange(await Backend.GetDiscoverySpots(discoveryItem.Reference, App.GPSLocation?.Latitude, App.GPSLocation?.Longitude, Spots.Count, 10));
+            }
+            finally
+            {
                 IsBusy = false;
-            });
-
-            
+            }
         },
             () => !IsBusy);
 

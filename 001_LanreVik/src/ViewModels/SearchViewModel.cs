@@ -118,9 +118,9 @@ public class SearchViewModel : BaseViewModel
 						    {
 						    }
 
-		                    // HasSearchResults is true after any non-empty query, even when no
-		                    // results come back.
-		                    this.HasSearchResults = true;
+		                    // HasSearchResults is false when nothing came back, which shows the
+		                    // no-results block.
+		                    this.HasSearchResults = results.Count > 0;
 	                    }
 	                    else
 	                    {

@@ -86,6 +86,34 @@ namespace LanreVik.Views
         }
 
         /// <summary>
+        /// A discovery: its title above a row of its items; a tapped item is opened.
+        /// </summary>
+        private object LoadDiscoveryTemplate()
+        {
+            var title = new Label
+            {
+                FontAttributes = FontAttributes.Bold,
+                TextColor = Colors.Black,
+                Margin = new Thickness(0, 10, 0, 0),
+                FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label))
+            };
+            title.SetBinding(Label.TextProperty, "Title");
+
+            var items = new HorizontalStackLayout { Spacing = 10d };
+            BindableLayout.SetItemTemplate(items, new DataTemplate(() =>
+            {
+                var item = new LanreVik.Controls.DiscoveryView();
+                var tap = new TapGestureRecognizer { Command = searchViewModel.NavigateToDiscoveryCommand };
+                tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+                item.GestureRecognizers.Add(tap);
+                return item;
+            }));
+            items.SetBinding(BindableLayout.ItemsSourceProperty, "Items");
+
+            return new VerticalStackLayout { title, new ScrollView { Orientation = ScrollOrientation.Horizontal, Content = items } };
+        }
+
+        /// <summary>
         /// Builds the whole page in code; the attributes promise callers that searchViewModel and
         /// searchEntry are non-null once this returns, so both must be assigned on every path.
         /// </summary>
@@ -261,6 +289,24 @@ namespace LanreVik.Views
             };
             noResultsStack.Add(noResultsTextLabel);
             noResultsOuterStack.Add(noResultsStack);
+
+            // Dive spots near the phone, and the discoveries, each item opening its own page
+            var nearbyButton = new Button
+            {
+                Text = AppResources.NearbyDiveSpots,
+                CornerRadius = 10,
+                BackgroundColor = Colors.White,
+                BorderWidth = 1d
+            };
+            nearbyButton.SetBinding(Button.CommandProperty, new Binding("ShowNearbySpotsCommand"));
+            nearbyButton.SetValue(Button.TextColorProperty, GetStaticResource("GradientStartColor"));
+            nearbyButton.SetValue(Button.BorderColorProperty, GetStaticResource("GradientStartColor"));
+            noResultsOuterStack.Add(nearbyButton);
+
+            var discoveriesStack = new VerticalStackLayout { Spacing = 10d };
+            BindableLayout.SetItemTemplate(discoveriesStack, new DataTemplate(LoadDiscoveryTemplate));
+            discoveriesStack.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("Discoveries"));
+            noResultsOuterStack.Add(discoveriesStack);
             noResultsScrollView.Content = noResultsOuterStack;
             resultsStack.Add(noResultsScrollView);
             rootGrid.Add(resultsStack);

@@ -21,7 +21,13 @@ namespace LanreVik.Backend.Data
         {
             Spots = seed.Spots;
             Shops = seed.Shops;
+            Seed = seed;
         }
+
+        /// <summary>
+        /// What the backend started with, for the lists that other parts of this class read.
+        /// </summary>
+        public Seed Seed { get; }
 
         public List<Spot> Spots { get; }
 
