@@ -22,6 +22,10 @@ namespace LanreVik.Backend.Data
             Spots = seed.Spots;
             Shops = seed.Shops;
             Seed = seed;
+            DiveLogs = seed.DiveLogs;
+            Partners = seed.Partners;
+            accounts.AddRange(seed.Divers);
+            AppVersions = seed.AppVersions;
         }
 
         /// <summary>

@@ -10,8 +10,8 @@ namespace LanreVik.Backend.Services
     /// <summary>
     /// The routes of the spot pages: a spot by reference (with its media) and its composite info,
     /// spots by references, near a position and of a discovery item, a spot's images, the tag
-    /// periods, the search, the weather at a position and a spot's tides of a day. Each answer is
-    /// made from the request and the store; none needs a signed-in user.
+    /// periods, the search and the weather at a position. Each answer is made from the request and
+    /// the store; none needs a signed-in user.
     /// </summary>
     public class SpotService : Service
     {
@@ -64,14 +64,6 @@ namespace LanreVik.Backend.Services
         public WeatherInfo Get(WeatherRequest request)
         {
             return Store.Weather(request.Latitude, request.Longitude, DateTime.UtcNow);
-        }
-
-        /// <summary>
-        /// The spot's high and low tides on the day; null (no content) when the spot has none.
-        /// </summary>
-        public List<Tide> Get(GetValidTideByDateRequest request)
-        {
-            return Store.ValidTides(request.SpotReference, new DateTime(request.Year, request.Month, request.Day));
         }
 
         private Spot Find(string reference)
