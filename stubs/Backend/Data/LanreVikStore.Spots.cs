@@ -25,8 +25,8 @@ namespace LanreVik.Backend.Data
 
         /// <summary>
         /// A copy of the spot with its lookup ids (each [TranslationItem] list holds the ids of the
-        /// spot's texts of that ItemType) and its images, maps and photos; dive log photos are
-        /// the dive logs' part.
+        /// spot's texts of that ItemType) and its images, maps and photos, and the photos of its
+        /// dive logs.
         /// </summary>
         public Spot SpotDetails(Spot stored)
         {
@@ -42,7 +42,7 @@ namespace LanreVik.Backend.Data
             spot.Images = Images(stored);
             spot.Maps = Maps(stored);
             spot.Photos = Photos(stored);
-            spot.LogPhotos = new List<DiveLogPhotoSmall>();
+            spot.LogPhotos = LogPhotos(stored);
             return spot;
         }
 
@@ -96,7 +96,7 @@ namespace LanreVik.Backend.Data
                 Images = images,
                 Maps = Maps(spot),
                 Photos = Photos(spot),
-                DiveLogPhotos = new List<DiveLogPhotoSmall>(),
+                DiveLogPhotos = LogPhotos(spot),
             };
         }
 
@@ -298,6 +298,17 @@ namespace LanreVik.Backend.Data
             return Seed.SpotPhotos.Where(p => p.SpotId == spot.Id)
                 .Select(p => new SpotPhotoSmall { Reference = p.CdnImageReference, Urls = SpotPhoto.CreateUrls(p.CdnImageReference, p.Imageurl, CdnRoot) })
                 .ToList();
+        }
+
+        private List<DiveLogPhotoSmall> LogPhotos(Spot spot)
+        {
+            lock (gate)
+            {
+                return DiveLogs.Where(l => l.SpotReference == spot.Reference)
+                    .SelectMany(l => l.Photos ?? new List<DiveLogPhoto>())
+                    .Select(DiveLogPhotoSmall.FromDiveLog)
+                    .ToList();
+            }
         }
 
         private string CdnRoot => CdnUrl?.TrimEnd('/');
