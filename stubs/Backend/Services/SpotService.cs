@@ -71,7 +71,7 @@ namespace LanreVik.Backend.Services
         /// </summary>
         public List<Tide> Get(GetValidTideByDateRequest request)
         {
-            return Store.ValidTides(request.SpotReference, new DateTime(request.Year, request.Month, request.Day));
+            return Store.Tides.ForDate(new DateTime(request.Year, request.Month, request.Day), request.SpotReference);
         }
 
         private Spot Find(string reference)
