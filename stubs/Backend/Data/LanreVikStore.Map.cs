@@ -1,4 +1,5 @@
 // Part of the backend stand-in (stubs/Backend, see README): stands in for the LanreVik server's map data.
+using LanreVik.ServiceModel;
 using LanreVik.ServiceModel.DTO;
 
 namespace LanreVik.Backend.Data
@@ -23,6 +24,38 @@ namespace LanreVik.Backend.Data
                 .Concat(Shops.Where(s => shops && s.Active && Wanted(s.Lat, s.Lng))
                     .Select(s => new GeoItem { Kind = GeoItemKind.Shop, Reference = s.Reference, Name = s.Name, Latitude = s.Lat, Longitude = s.Lng }))
                 .ToList();
+        }
+
+        /// <summary>
+        /// The lookup texts (the seed's Translation rows) by kind, in every language; with the ids of
+        /// the spots that have each one when asked.
+        /// </summary>
+        public TranslationItemsResponse TranslationItems(bool includeSpots)
+        {
+            List<TranslationItem> Items(string itemType) => Seed.Translations.Where(t => t.ItemType == itemType)
+                .Select(t => new TranslationItem
+                {
+                    Id = t.Id,
+                    Text = new TranslationText { NL = t.NL, EN = t.EN, FR = t.FR, DE = t.DE },
+                    SpotIds = includeSpots ? Seed.SpotTranslations.Where(l => l.TranslationId == t.Id).Select(l => l.EntityId).ToList() : null,
+                })
+                .ToList();
+
+            return new TranslationItemsResponse
+            {
+                Access = Items("access"),
+                Bottom = Items("bottom"),
+                Certification = Items("certification"),
+                Current = Items("current"),
+                Facilities = Items("facilities"),
+                Kind = Items("kind"),
+                Life = Items("life"),
+                Parking = Items("parking"),
+                OtherRecreation = Items("other_recreation"),
+                Suitability = Items("suitability"),
+                Tags = Items("tags"),
+                Water = Items("water"),
+            };
         }
     }
 }

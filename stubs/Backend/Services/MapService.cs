@@ -7,8 +7,8 @@ using ServiceStack;
 namespace LanreVik.Backend.Services
 {
     /// <summary>
-    /// What the map page reads: the spots and shops inside a box, and the CDN's static map picture
-    /// of a position.
+    /// What the map page reads: the spots and shops inside a box, the lookup texts (with their
+    /// spots, for filtering), and the CDN's static map picture of a position.
     /// </summary>
     public class MapService : Service
     {
@@ -18,6 +18,11 @@ namespace LanreVik.Backend.Services
         {
             return Store.GeoItemsInBox(request.Latitude1, request.Longitude1, request.Latitude2, request.Longitude2, request.IncludeSpots, request.IncludeShops,
                 request.KnownLatitude1, request.KnownLongitude1, request.KnownLatitude2, request.KnownLongitude2);
+        }
+
+        public TranslationItemsResponse Get(TranslationItemsRequest request)
+        {
+            return Store.TranslationItems(request.IncludeSpots);
         }
 
         public byte[] Get(CdnStaticMap request)
