@@ -1,6 +1,6 @@
 using System.Reflection;
 using Controls.UserDialogs.Maui;
-using LanreVik.Host;
+using LanreVik.Phone;
 using LanreVik.Utility;
 using LanreVik.Views;
 using Microsoft.Maui;
@@ -12,18 +12,20 @@ namespace LanreVik.Tests;
 public class AppTests : IDisposable
 {
     private readonly string phoneData = Path.Combine(Path.GetTempPath(), "lanrevik-app-tests-" + Guid.NewGuid().ToString("N"));
-    private readonly UiThread ui = new UiThread();
+    private readonly Handset handset;
+    private readonly UiThread ui;
 
     public AppTests()
     {
-        DispatcherProvider.SetCurrent(new UiDispatcher(ui));
-        Essentials.Install(phoneData, "1.0");
-        FontSizes.Install();
+        // The phone's device setup, without starting the app: the test builds it itself.
+        handset = new Handset(phoneData, "1.0");
+        handset.Install();
+        ui = handset.Ui;
     }
 
     public void Dispose()
     {
-        ui.Dispose();
+        handset.Dispose();
         Directory.Delete(phoneData, true);
     }
 

@@ -1,9 +1,9 @@
-// What a phone gives the app to run on: one UI thread with its SynchronizationContext and the
-// MAUI dispatcher over it. Kept apart from the tests so the phone stand-in can take it over.
+// Stand-in for what a phone gives the app to run on: one UI thread with its SynchronizationContext
+// and the MAUI dispatcher over it.
 using System.Collections.Concurrent;
 using Microsoft.Maui.Dispatching;
 
-namespace LanreVik.Host;
+namespace LanreVik.Phone;
 
 /// <summary>
 /// One thread that runs posted work in order, as a UI thread does. Run hands it work and waits

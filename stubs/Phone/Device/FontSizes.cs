@@ -1,9 +1,9 @@
-// The named font sizes (Body, Medium, Large, ...) a phone's platform hands MAUI; plain net10.0
-// has none. Kept apart from the tests so the phone stand-in can take it over.
+// Stand-in for the named font sizes (Body, Medium, Large, ...) a phone's platform hands MAUI;
+// plain net10.0 has none.
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 
-namespace LanreVik.Host;
+namespace LanreVik.Phone;
 
 public sealed class FontSizes : IFontNamedSizeService
 {
