@@ -4,6 +4,7 @@
 // UserDialogs package's, the toolkit's popups) and tells when it is idle.
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Reflection;
 using CommunityToolkit.Maui.Views;
 using Controls.UserDialogs.Maui;
 using Microsoft.Extensions.DependencyInjection;
@@ -19,6 +20,7 @@ public sealed class PhoneApp : IDisposable
 {
     private readonly List<Dialog> dialogs = new();
     private readonly HttpWatch http = new();
+    private static readonly PropertyInfo platformEnabled = typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
     public PhoneApp(Handset handset, string backendUrl)
     {
@@ -115,22 +117,74 @@ public sealed class PhoneApp : IDisposable
 
     /// <summary>
     /// Waits until the UI thread has had nothing to do for a moment and no request to the
-    /// backend is under way, or the timeout passes (30 seconds by default).
+    /// backend is under way or just answered, or the timeout passes (30 seconds by default).
     /// </summary>
     public bool WaitIdle(TimeSpan? timeout = null)
     {
         var end = DateTime.UtcNow + (timeout ?? TimeSpan.FromSeconds(30));
         while (DateTime.UtcNow < end)
         {
-            // A request's answer is handled on the UI thread after it arrives: quiet again after
-            // the network is, the app is idle.
-            if (http.InFlight == 0 && Handset.Ui.WaitIdle(end - DateTime.UtcNow) && http.InFlight == 0)
+            // An answer is read and handled after its request ends, often off the UI thread and
+            // followed by the next request: the network counts as busy for a second after.
+            if (http.Quiet(TimeSpan.FromSeconds(1)) && Handset.Ui.WaitIdle(end - DateTime.UtcNow) && http.Quiet(TimeSpan.FromSeconds(1)))
             {
-                return true;
+                // Pages that came on screen are drawn now; what they waited for goes on.
+                if (!OnUi(ShowPages))
+                {
+                    return true;
+                }
             }
             Thread.Sleep(20);
         }
         return false;
+    }
+
+    /// <summary>
+    /// Marks the window's pages as drawn, as a platform does once a page has its handler: a page
+    /// keeps its dialogs until then. True when a page was new.
+    /// </summary>
+    private bool ShowPages()
+    {
+        // A platform subscribes the window to its dialogs when the window's page is drawn, and
+        // again for each new page.
+        var alerts = typeof(Window).GetProperty("AlertManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Window);
+        if (alerts.GetType().GetProperty("Subscription", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(alerts) == null)
+        {
+            alerts.GetType().GetMethod("Subscribe").Invoke(alerts, null);
+        }
+        var shown = false;
+        foreach (var page in Pages(Window?.Page).ToList())
+        {
+            if (!(bool)platformEnabled.GetValue(page))
+            {
+                platformEnabled.SetValue(page, true);
+                shown = true;
+            }
+        }
+        return shown;
+    }
+
+    private static IEnumerable<Page> Pages(Page page)
+    {
+        if (page == null)
+        {
+            yield break;
+        }
+        yield return page;
+        var children = page switch
+        {
+            TabbedPage tabs => tabs.Children.AsEnumerable(),
+            NavigationPage navigation => navigation.Navigation.NavigationStack,
+            FlyoutPage flyout => new[] { flyout.Flyout, flyout.Detail },
+            _ => Enumerable.Empty<Page>(),
+        };
+        foreach (var child in children.Concat(page.Parent is Window ? page.Navigation.ModalStack : Enumerable.Empty<Page>()))
+        {
+            foreach (var descendant in Pages(child))
+            {
+                yield return descendant;
+            }
+        }
     }
 
     /// <summary>
@@ -306,10 +360,16 @@ public sealed class PhoneApp : IDisposable
         private readonly IDisposable listeners;
         private readonly List<IDisposable> subscriptions = new();
         private int inFlight;
+        private long lastEvent;
 
         public HttpWatch() => listeners = DiagnosticListener.AllListeners.Subscribe(this);
 
         public int InFlight => Volatile.Read(ref inFlight);
+
+        /// <summary>
+        /// No request under way and none for this long.
+        /// </summary>
+        public bool Quiet(TimeSpan time) => InFlight == 0 && DateTime.UtcNow.Ticks - Interlocked.Read(ref lastEvent) > time.Ticks;
 
         public void OnNext(DiagnosticListener listener)
         {
@@ -324,6 +384,7 @@ public sealed class PhoneApp : IDisposable
 
         public void OnNext(KeyValuePair<string, object> value)
         {
+            Interlocked.Exchange(ref lastEvent, DateTime.UtcNow.Ticks);
             if (value.Key == "System.Net.Http.HttpRequestOut.Start")
             {
                 Interlocked.Increment(ref inFlight);

@@ -45,7 +45,8 @@ public sealed class Shown
         }
         if (Text != null)
         {
-            text.Append(": ").Append(Text);
+            // A text over several lines is shown on one, its lines parted by " / ".
+            text.Append(": ").Append(string.Join(" / ", Text.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)));
         }
         if (Detail != null)
         {
@@ -197,7 +198,7 @@ public sealed class Screen
             }
             if (dialog.Kind == "prompt")
             {
-                text.Append(" [").Append(dialog.Placeholder).Append(" ___]");
+                text.Append(" [").Append(string.IsNullOrEmpty(dialog.Placeholder) ? "" : dialog.Placeholder + " ").Append("___]");
             }
             text.AppendLine(" " + string.Join(" ", dialog.Buttons.Select(x => $"<{x}>")));
         }
