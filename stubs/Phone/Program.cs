@@ -2,19 +2,17 @@
 // user's commands from standard input, one a line, and after each prints the screen (see README).
 // Settings: LANREVIK_BACKEND_URL (the backend, default http://127.0.0.1:5080/) and
 // LANREVIK_PHONE_DATA (the phone's storage, default .phone/).
-using System.Reflection;
 using LanreVik.Phone;
 
 var backendUrl = Environment.GetEnvironmentVariable("LANREVIK_BACKEND_URL") is { Length: > 0 } url ? url : "http://127.0.0.1:5080/";
 var dataFolder = Environment.GetEnvironmentVariable("LANREVIK_PHONE_DATA") is { Length: > 0 } data ? data : ".phone";
-string Metadata(string key) => typeof(PhoneApp).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().FirstOrDefault(x => x.Key == key)?.Value;
 
 // What the app writes to its console goes to the phone's log (standard error); the screen goes to
 // standard output.
 var screen = Console.Out;
 Console.SetOut(Console.Error);
 
-using var handset = new Handset(dataFolder, Metadata("AppVersion") is { Length: > 0 } version ? version : "1.0", Metadata("AppBuild") is { Length: > 0 } build ? build : "1");
+using var handset = Handset.WithApp(dataFolder);
 using var phone = new PhoneApp(handset, backendUrl.EndsWith('/') ? backendUrl : backendUrl + "/");
 var commands = new Commands(phone);
 phone.Start();

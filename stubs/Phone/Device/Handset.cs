@@ -2,6 +2,7 @@
 // it (a GPS fix, the photo the next pick returns) and what the app hands outside itself (browser,
 // e-mail, share, store, map, dialer), kept for the screen to print.
 using System.Collections.Concurrent;
+using System.Reflection;
 using Microsoft.Maui.Devices.Sensors;
 using Microsoft.Maui.Dispatching;
 
@@ -17,6 +18,18 @@ public sealed class Handset : IDisposable
         Version = version;
         Build = build;
         Ui = new UiThread();
+    }
+
+    /// <summary>
+    /// The phone with the app installed as its project gives the version (the phone's
+    /// AppVersion and AppBuild, from the app project's ApplicationDisplayVersion and
+    /// ApplicationVersion).
+    /// </summary>
+    public static Handset WithApp(string dataFolder)
+    {
+        string Metadata(string key, string otherwise) =>
+            typeof(Handset).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().FirstOrDefault(x => x.Key == key)?.Value is { Length: > 0 } value ? value : otherwise;
+        return new Handset(dataFolder, Metadata("AppVersion", "1.0"), Metadata("AppBuild", "1"));
     }
 
     public string DataFolder { get; }
