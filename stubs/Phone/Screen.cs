@@ -50,7 +50,7 @@ public sealed class Shown
         }
         if (Detail != null)
         {
-            text.Append(' ').Append(Detail);
+            text.Append(Text != null ? " " : ": ").Append(Detail);
         }
         return text.ToString();
     }

@@ -287,8 +287,8 @@ public static class Essentials
         public Task<bool> OpenAsync(Uri uri, BrowserLaunchOptions options) => Opened($"browser: {uri}");
 
         public Task<bool> CanOpenAsync(Uri uri) => Task.FromResult(true);
-        public Task<bool> OpenAsync(Uri uri) => Opened($"opens: {uri}");
-        public Task<bool> OpenAsync(OpenFileRequest request) => Opened($"opens file: {request.File?.FullPath}");
+        public Task<bool> OpenAsync(Uri uri) => Opened($"link: {uri}");
+        public Task<bool> OpenAsync(OpenFileRequest request) => Opened($"file: {request.File?.FullPath}");
         public Task<bool> TryOpenAsync(Uri uri) => OpenAsync(uri);
 
         public bool IsComposeSupported => true;
