@@ -21,7 +21,17 @@ namespace LanreVik.Backend.Data
         {
             Spots = seed.Spots;
             Shops = seed.Shops;
+            Seed = seed;
+            DiveLogs = seed.DiveLogs;
+            Partners = seed.Partners;
+            accounts.AddRange(seed.Divers);
+            AppVersions = seed.AppVersions;
         }
+
+        /// <summary>
+        /// What the backend started with, for the lists that other parts of this class read.
+        /// </summary>
+        public Seed Seed { get; }
 
         public List<Spot> Spots { get; }
 
