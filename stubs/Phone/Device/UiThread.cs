@@ -1,9 +1,9 @@
-// What a phone gives the app to run on: one UI thread with its SynchronizationContext and the
-// MAUI dispatcher over it. Kept apart from the tests so the phone stand-in can take it over.
+// Stand-in for what a phone gives the app to run on: one UI thread with its SynchronizationContext
+// and the MAUI dispatcher over it.
 using System.Collections.Concurrent;
 using Microsoft.Maui.Dispatching;
 
-namespace LanreVik.Host;
+namespace LanreVik.Phone;
 
 /// <summary>
 /// One thread that runs posted work in order, as a UI thread does. Run hands it work and waits
@@ -30,7 +30,15 @@ public sealed class UiThread : SynchronizationContext, IDisposable
     public override void Post(SendOrPostCallback d, object state)
     {
         Interlocked.Increment(ref busy);
-        queue.Add((d, state));
+        try
+        {
+            queue.Add((d, state));
+        }
+        catch (InvalidOperationException)
+        {
+            // The thread has ended, as an app's does when it is closed: what comes late is dropped.
+            Interlocked.Decrement(ref busy);
+        }
     }
 
     public override void Send(SendOrPostCallback d, object state)
