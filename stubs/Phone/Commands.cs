@@ -5,6 +5,7 @@
 using System.Globalization;
 using System.Reflection;
 using System.Text;
+using CommunityToolkit.Maui.Behaviors;
 using CommunityToolkit.Maui.Views;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
@@ -19,6 +20,7 @@ public sealed class Commands
     private static readonly MethodInfo sendTapped = typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic);
 
     private readonly PhoneApp phone;
+    private TimeSpan settle;
 
     public Commands(PhoneApp phone) => this.phone = phone;
 
@@ -67,6 +69,8 @@ public sealed class Commands
         {
             return "(the app is closed)";
         }
+        Thread.Sleep(settle);
+        settle = TimeSpan.Zero;
         phone.WaitIdle();
         return Show();
     }
@@ -238,6 +242,9 @@ public sealed class Commands
             throw new InvalidOperationException("that field takes no typing");
         }
         input.Text = text;
+        // Then the user stops typing: a field that acts on that gets its pause.
+        var pause = input.Behaviors.OfType<UserStoppedTypingBehavior>().Select(x => x.StoppedTypingTimeThreshold).DefaultIfEmpty(0).Max();
+        settle = TimeSpan.FromMilliseconds(pause > 0 ? pause + 100 : 0);
     });
 
     private string Pick(List<string> words) => Fill(words, "pick FIELD VALUE", thing => thing.Element is Picker or DatePicker or TimePicker or Switch or CheckBox or Slider or Stepper, (thing, value) =>

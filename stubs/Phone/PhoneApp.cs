@@ -21,6 +21,8 @@ public sealed class PhoneApp : IDisposable
     private readonly List<Dialog> dialogs = new();
     private readonly HttpWatch http = new();
     private static readonly PropertyInfo platformEnabled = typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+    private static readonly PropertyInfo loadedFired = typeof(VisualElement).GetProperty("IsLoadedFired", BindingFlags.Instance | BindingFlags.NonPublic);
+    private static readonly MethodInfo sendLoaded = typeof(VisualElement).GetMethod("SendLoaded", BindingFlags.Instance | BindingFlags.NonPublic, new[] { typeof(bool) });
 
     public PhoneApp(Handset handset, string backendUrl)
     {
@@ -102,11 +104,7 @@ public sealed class PhoneApp : IDisposable
     /// <summary>
     /// Runs the action on the UI thread, as a touch does, and waits for it.
     /// </summary>
-    public void OnUi(Action action) => Handset.Ui.Run(() =>
-    {
-        action();
-        return Task.CompletedTask;
-    }).GetAwaiter().GetResult();
+    public void OnUi(Action action) => Handset.Ui.Invoke(action);
 
     public T OnUi<T>(Func<T> read)
     {
@@ -140,8 +138,9 @@ public sealed class PhoneApp : IDisposable
     }
 
     /// <summary>
-    /// Marks the window's pages as drawn, as a platform does once a page has its handler: a page
-    /// keeps its dialogs until then. True when a page was new.
+    /// Marks the window's pages as drawn, as a platform does once a page has its handler (a page
+    /// keeps its dialogs until then), and raises Loaded for the views that came on screen. True
+    /// when something was new.
     /// </summary>
     private bool ShowPages()
     {
@@ -153,7 +152,9 @@ public sealed class PhoneApp : IDisposable
             alerts.GetType().GetMethod("Subscribe").Invoke(alerts, null);
         }
         var shown = false;
-        foreach (var page in Pages(Window?.Page).ToList())
+        var root = Window?.Page;
+        var modals = root?.Navigation.ModalStack ?? Array.Empty<Page>();
+        foreach (var page in modals.Prepend(root).SelectMany(Pages).ToList())
         {
             if (!(bool)platformEnabled.GetValue(page))
             {
@@ -161,7 +162,44 @@ public sealed class PhoneApp : IDisposable
                 shown = true;
             }
         }
+
+        // What is on the screen is loaded: the top page (a modal, the current tab, the top of its
+        // navigation) with its views, and the open popups.
+        Page top = modals.LastOrDefault() ?? root;
+        var onScreen = new List<Element>();
+        while (top != null)
+        {
+            onScreen.Add(top);
+            top = top switch
+            {
+                TabbedPage tabs => tabs.CurrentPage,
+                NavigationPage navigation => navigation.CurrentPage,
+                FlyoutPage flyout => flyout.Detail,
+                _ => null,
+            };
+        }
+        onScreen.AddRange(Popup.Open);
+        foreach (var element in onScreen.SelectMany(Descendants).OfType<VisualElement>().ToList())
+        {
+            if (!(bool)loadedFired.GetValue(element))
+            {
+                sendLoaded.Invoke(element, new object[] { false });
+                shown = true;
+            }
+        }
         return shown;
+    }
+
+    private static IEnumerable<Element> Descendants(Element element)
+    {
+        yield return element;
+        foreach (var child in ((IVisualTreeElement)element).GetVisualChildren().OfType<Element>())
+        {
+            foreach (var descendant in Descendants(child))
+            {
+                yield return descendant;
+            }
+        }
     }
 
     private static IEnumerable<Page> Pages(Page page)
@@ -178,7 +216,7 @@ public sealed class PhoneApp : IDisposable
             FlyoutPage flyout => new[] { flyout.Flyout, flyout.Detail },
             _ => Enumerable.Empty<Page>(),
         };
-        foreach (var child in children.Concat(page.Parent is Window ? page.Navigation.ModalStack : Enumerable.Empty<Page>()))
+        foreach (var child in children)
         {
             foreach (var descendant in Pages(child))
             {

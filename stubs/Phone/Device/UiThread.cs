@@ -54,6 +54,41 @@ public sealed class UiThread : SynchronizationContext, IDisposable
     public override SynchronizationContext CreateCopy() => this;
 
     /// <summary>
+    /// Runs the action on the UI thread as the platform calls into the app (not inside an async
+    /// method, so what it sets on the thread, such as its culture, stays) and waits for it.
+    /// </summary>
+    public void Invoke(Action action)
+    {
+        if (IsCurrent)
+        {
+            action();
+            return;
+        }
+        Exception fault = null;
+        using var done = new ManualResetEventSlim();
+        Post(_ =>
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                fault = e;
+            }
+            finally
+            {
+                done.Set();
+            }
+        }, null);
+        done.Wait();
+        if (fault != null)
+        {
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(fault).Throw();
+        }
+    }
+
+    /// <summary>
     /// Runs the work on the UI thread; the task ends when the work and what it awaits end.
     /// </summary>
     public Task Run(Func<Task> work)
