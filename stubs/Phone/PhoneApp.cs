@@ -178,7 +178,7 @@ public sealed class PhoneApp : IDisposable
             FlyoutPage flyout => new[] { flyout.Flyout, flyout.Detail },
             _ => Enumerable.Empty<Page>(),
         };
-        foreach (var child in children.Concat(page.Parent is Window ? page.Navigation.ModalStack : Enumerable.Empty<Page>()))
+        foreach (var child in children.Concat(page.Parent is Window window && window.Page == page ? page.Navigation.ModalStack : Enumerable.Empty<Page>()))
         {
             foreach (var descendant in Pages(child))
             {
