@@ -30,7 +30,15 @@ public sealed class UiThread : SynchronizationContext, IDisposable
     public override void Post(SendOrPostCallback d, object state)
     {
         Interlocked.Increment(ref busy);
-        queue.Add((d, state));
+        try
+        {
+            queue.Add((d, state));
+        }
+        catch (InvalidOperationException)
+        {
+            // The thread has ended, as an app's does when it is closed: what comes late is dropped.
+            Interlocked.Decrement(ref busy);
+        }
     }
 
     public override void Send(SendOrPostCallback d, object state)
