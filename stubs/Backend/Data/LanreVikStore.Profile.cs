@@ -1,4 +1,4 @@
-// Part of the backend stand-in (stubs/Backend, see README): stands in for the LanreVik server's premium code registrations and app versions.
+// Part of the backend stand-in (stubs/Backend, see README): stands in for the LanreVik server's premium code registrations, app versions and profile counts.
 using LanreVik.ServiceModel.DTO;
 using LanreVik.ServiceModel.Exceptions;
 
@@ -13,6 +13,17 @@ namespace LanreVik.Backend.Data
         /// The versions of the apps in the stores, from the seed.
         /// </summary>
         public List<AppVersion> AppVersions { get; }
+
+        /// <summary>
+        /// How many dive logs the account's diver logged.
+        /// </summary>
+        public int DivesLogged(Account account)
+        {
+            lock (gate)
+            {
+                return DiveLogs.Count(l => l.CreatorId == account.Id);
+            }
+        }
 
         /// <summary>
         /// A premium code bought for a number of devices (see AddPremiumCode(code): only a test's

@@ -80,6 +80,7 @@ namespace LanreVik.Backend.Services
                 ProfileUrl = account.AvatarUrl,
                 Certifications = account.Certifications,
                 Description = account.Description,
+                DivesLogged = Store.DivesLogged(account),
             };
         }
 
@@ -184,6 +185,7 @@ namespace LanreVik.Backend.Services
                 ProfileUrl = account.AvatarUrl,
                 Certifications = account.Certifications,
                 Description = account.Description,
+                DivesLogged = Store.DivesLogged(account),
             };
         }
 
