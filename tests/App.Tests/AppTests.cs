@@ -29,12 +29,8 @@ public class AppTests : IDisposable
         Directory.Delete(phoneData, true);
     }
 
-    private const string PendingBackendCall = "This backend call comes with";
-
     // Nobody is signed in, so the backend refuses the account's own calls.
-    private static bool Expected(Exception e) =>
-        e is NotImplementedException && e.Message.StartsWith(PendingBackendCall)
-        || e is ServiceStack.WebServiceException { StatusCode: 401 };
+    private static bool Expected(Exception e) => e is ServiceStack.WebServiceException { StatusCode: 401 };
 
     // PageNames that App never configures: opening them is refused.
     private static readonly string[] Unregistered = { PageNames.RegionPage, PageNames.NotificationsPage, PageNames.MapFilterPage };
@@ -69,7 +65,7 @@ public class AppTests : IDisposable
                 }
                 catch (Exception e) when (Expected(e))
                 {
-                    // The page is open; what it loads comes with a later issue.
+                    // The page is open; what it loads needs a signed-in user.
                 }
                 Assert.Equal(key == PageNames.DiveLogDetailsPage ? "DiveLogDetailsPage" : key, App.NavigationService.MainPage.Navigation.NavigationStack.Last().GetType().Name);
                 await App.NavigationService.GoBack();
@@ -81,9 +77,8 @@ public class AppTests : IDisposable
             }
         });
 
-        // What the pages load in the background may only fail for the backend calls that are
-        // still to come (DGBackendService names their issue) or that need a signed-in user;
-        // anything else is a fault.
+        // What the pages load in the background may only fail for the calls that need a
+        // signed-in user; anything else is a fault.
         ui.WaitIdle(TimeSpan.FromSeconds(10));
         await backend.DisposeAsync();
         Assert.All(ui.Unhandled, e => Assert.True(Expected(e), e.ToString()));

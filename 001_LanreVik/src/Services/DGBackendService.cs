@@ -12,18 +12,11 @@ using Spot = LanreVik.Models.Spot;
 namespace LanreVik.Services;
 
 /// <summary>
-/// The app's backend. Session state is kept on the one registered instance. The calls to the
-/// server come with the issues that bring each job in; until then such a member's task fails
-/// with NotImplementedException naming that issue.
+/// The app's backend. Session state is kept on the one registered instance; every call goes to
+/// the server at App.BackendUrl (the CDN's at App.CdnUrl).
 /// </summary>
 public class DGBackendService : IBackendService
 {
-    private const string ShopJobs = "issue 8, the shop jobs";
-    private const string DiveLogJobs = "issue 9, the dive log jobs";
-    private const string TideJobs = "issue 10, the tide jobs";
-    private const string ProfileJobs = "issue 11, the profile and settings jobs";
-    private const string MapJobs = "issue 12, the map page";
-
     public string BearerToken { get; set; }
     public string RefreshToken { get; set; }
 
@@ -60,13 +53,6 @@ public class DGBackendService : IBackendService
     /// A client for the backend that carries the session's bearer token.
     /// </summary>
     private JsonServiceClient Client => new JsonServiceClient(App.BackendUrl) { BearerToken = BearerToken };
-
-    // A call not yet made fails as a server call would: its task faults, it does not throw.
-    private static Task Pending(string issue) =>
-        Task.FromException(new NotImplementedException($"This backend call comes with {issue}."));
-
-    private static Task<T> Pending<T>(string issue) =>
-        Task.FromException<T>(new NotImplementedException($"This backend call comes with {issue}."));
 
     /// <summary>
     /// Signs in and keeps the session's token and the credentials; a refused sign-in throws.
