@@ -388,7 +388,7 @@ public sealed class Commands
                     var button = top.Buttons.FirstOrDefault(x => Shown.Same(x, name));
                     if (button != null)
                     {
-                        if (text != null && top.Kind != "prompt")
+                        if (text != null && top.Kind != "prompt" && top.Kind != "date")
                         {
                             return $"the {top.Kind} takes no text";
                         }

@@ -4,6 +4,7 @@
 // UserDialogs package's, the toolkit's popups) and tells when it is idle.
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Globalization;
 using System.Reflection;
 using CommunityToolkit.Maui.Views;
 using Controls.UserDialogs.Maui;
@@ -184,6 +185,10 @@ public sealed class PhoneApp : IDisposable
             if (!(bool)loadedFired.GetValue(element))
             {
                 sendLoaded.Invoke(element, new object[] { false });
+                if (element is DatePicker date)
+                {
+                    date.FocusChangeRequested += OnDateFocus;
+                }
                 shown = true;
             }
         }
@@ -301,6 +306,25 @@ public sealed class PhoneApp : IDisposable
         Add(new Dialog(popup, "popup", popup.GetType().Name, null, Array.Empty<string>(), null));
 
     private void OnPopupClosed(Popup popup) => Remove(popup);
+
+    // A date picker given the focus opens the date dialog, as on Android (also one kept hidden,
+    // whose calendar button opens it): OK with a date (yyyy-MM-dd) sets it.
+    private void OnDateFocus(object sender, VisualElement.FocusRequestArgs request)
+    {
+        var date = (DatePicker)sender;
+        request.Result = request.Focus;
+        if (request.Focus && !dialogs.Any(x => x.Source == date))
+        {
+            Add(new Dialog(date, "date", null, date.Date?.ToString("d", CultureInfo.CurrentCulture), new[] { "OK", "Cancel" }, (button, text) =>
+            {
+                Remove(date);
+                if (button == "OK" && text != null)
+                {
+                    date.Date = DateTime.Parse(text, CultureInfo.InvariantCulture);
+                }
+            }));
+        }
+    }
 
     private void OnReviewRequested(bool testMode) => Passing.Enqueue("store: the app asks for a review");
 

@@ -37,7 +37,7 @@ public sealed class Backend : IAsyncLifetime
     public string SignUp(string email = null, string password = "Zeeland2024")
     {
         email ??= "diver" + Guid.NewGuid().ToString("N").Substring(0, 12) + "@lanrevik.test";
-        Client().Post(new AccountRegister { Email = email, Password = password, FirstName = "New", LastName = "Diver", Language = "en" });
+        Client().Post(new AccountRegister { Email = email, Password = password, FirstName = "New", LastName = "Diver", DisplayName = "New Diver", Language = "en" });
         return Client().Post(new LoginRequest { UserName = email, Password = password }).BearerToken;
     }
 }

@@ -65,6 +65,20 @@ public class BackendRuleTests
     }
 
     [Fact]
+    public void A_divers_profile_counts_their_logs_also_for_a_seeded_diver_without_a_customer()
+    {
+        var me = backend.Client(backend.SignUp());
+        me.Post(Log("denosse0002", DateTime.Today, "one"));
+        me.Post(Log("denosse0002", DateTime.Today, "two"));
+
+        var seeded = backend.Client().Get(new ProfileRequest { Reference = "diverkoo903" });
+        var mine = me.Get(new AccountProfileRequest());
+
+        Assert.Equal(("Sanne Kools", 3), (seeded.DisplayName, seeded.DivesLogged));
+        Assert.Equal(2, mine.DivesLogged);
+    }
+
+    [Fact]
     public void Adding_needs_a_known_spot_photos_go_to_my_own_log_and_feedback_to_a_known_log()
     {
         var me = backend.Client(backend.SignUp());

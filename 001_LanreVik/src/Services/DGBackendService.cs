@@ -280,7 +280,7 @@ public class DGBackendService : IBackendService
     public async Task<List<DiveLog>> GetLatestLogs(int skip, int take, string culture, string spotReference = null)
     {
         var logs = await Client.GetAsync(new DivelogListRequest { Skip = skip, Take = take, Culture = culture ?? AppResources.Culture?.Name, SpotReference = spotReference });
-        return logs.ConvertAll(ToDiveLog);
+        return await ToDiveLogs(logs);
     }
 
     /// <summary>
@@ -290,7 +290,7 @@ public class DGBackendService : IBackendService
     public async Task<List<DiveLog>> GetUserLogs(int idUser, string culture, int skip, int take, string spotName = null, DateTime? date = null)
     {
         var response = await Client.GetAsync(new AccountDiveLogsRequest { Skip = skip, Take = take, Culture = culture ?? AppResources.Culture?.Name, SearchValue = spotName, SearchDate = date });
-        return (response.Items ?? new List<DiveLogInfo>()).ConvertAll(ToDiveLog);
+        return await ToDiveLogs(response.Items ?? new List<DiveLogInfo>());
     }
 
     /// <summary>
@@ -323,6 +323,21 @@ public class DGBackendService : IBackendService
     }
 
     public Task AddDiveLogFeedback(string reference, string feedback) => Client.PostAsync(new DiveLogFeedbackRequest { Reference = reference, Text = feedback });
+
+    /// <summary>
+    /// The logs as the lists show them, each with its spot's country (and territory) as text.
+    /// </summary>
+    private async Task<List<DiveLog>> ToDiveLogs(List<DiveLogInfo> infos)
+    {
+        var logs = infos.ConvertAll(ToDiveLog);
+        for (var i = 0; i < logs.Count; i++)
+        {
+            var (country, territory) = await GetLocation(logs[i].Location?.Latitude ?? 0, logs[i].Location?.Longitude ?? 0, infos[i].CountryCode, infos[i].TerritoryId);
+            logs[i].LocationText = TextProvider.GetCountryAndTerritory(country, territory);
+        }
+
+        return logs;
+    }
 
     /// <summary>
     /// A log as the lists show it: the spot's map from the CDN, the diver's avatar, the photos in

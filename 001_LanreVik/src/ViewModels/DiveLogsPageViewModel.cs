@@ -81,7 +81,7 @@ public class DiveLogsPageViewModel : BaseViewModel
         {
             SetProperty(ref selectedSpot, value);
             // Each assignment triggers a refresh. SearchSpotCommand sets this while IsBusy is
-            // still true, so that refresh is skipped by the command's CanExecute.
+            // still true, so that refresh is skipped and the command refreshes once it is done.
             RefreshCommand.Execute(null);
         }
     }
@@ -164,6 +164,8 @@ public class DiveLogsPageViewModel : BaseViewModel
     /// </summary>
     public ICommand RefreshCommand => new Command(async () =>
     {
+        // Execute does not ask CanExecute, so a refresh asked for while one runs stops here.
+        if (IsBusy) return;
         IsBusy = true;
         try
         {
@@ -255,6 +257,7 @@ public class DiveLogsPageViewModel : BaseViewModel
             SelectedSpot = result;
             UpdateSpotName();
             IsBusy = false;
+            RefreshCommand.Execute(null);
         }, () => !IsBusy);
 
     public ICommand ClearSpotCommand =>

@@ -177,6 +177,14 @@ namespace LanreVik.Backend.Data
             }
         }
 
+        public int DiveLogCount(Account account)
+        {
+            lock (gate)
+            {
+                return DiveLogs.Count(l => l.CreatorId == account.Id);
+            }
+        }
+
         public List<Partner> ActivePartners()
         {
             return Partners.Where(p => p.Active).ToList();
@@ -216,6 +224,7 @@ namespace LanreVik.Backend.Data
                 Photos = log.Photos ?? new List<DiveLogPhoto>(),
                 Creator = ProfileOf(accounts.FirstOrDefault(a => a.Id == log.CreatorId)),
                 CountryCode = spot?.CountryCode,
+                TerritoryId = spot?.TerritoryId,
             };
         }
 

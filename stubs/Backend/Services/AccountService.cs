@@ -80,6 +80,7 @@ namespace LanreVik.Backend.Services
                 ProfileUrl = account.AvatarUrl,
                 Certifications = account.Certifications,
                 Description = account.Description,
+                DivesLogged = Store.DiveLogCount(account),
             };
         }
 
@@ -166,24 +167,26 @@ namespace LanreVik.Backend.Services
         }
 
         /// <summary>
-        /// Another diver's public profile, by the account's reference.
+        /// Another diver's public profile, by the account's reference (a seeded diver has an
+        /// account but no customer: the account's name then).
         /// </summary>
         public ProfileResponse Get(ProfileRequest request)
         {
             var account = Store.FindAccount(request.Reference) ?? throw HttpError.NotFound("No profile " + request.Reference + ".");
-            var customer = customerAuthRepository.GetCustomer(account.CustomerId.ToString());
+            var customer = account.CustomerId == null ? null : customerAuthRepository.GetCustomer(account.CustomerId.ToString());
 
             return new ProfileResponse
             {
                 MemberSince = account.MemberSince,
-                DisplayName = customer.DisplayName,
-                Culture = customer.Culture ?? customer.Language,
-                FirstName = customer.FirstName,
-                LastName = customer.LastName,
-                IdCustomerState = customer.IdCustomerState,
+                DisplayName = customer?.DisplayName ?? account.Name,
+                Culture = customer?.Culture ?? customer?.Language,
+                FirstName = customer?.FirstName,
+                LastName = customer?.LastName,
+                IdCustomerState = customer?.IdCustomerState ?? 0,
                 ProfileUrl = account.AvatarUrl,
                 Certifications = account.Certifications,
                 Description = account.Description,
+                DivesLogged = Store.DiveLogCount(account),
             };
         }
 
