@@ -15,17 +15,6 @@ namespace LanreVik.Backend.Data
         public List<AppVersion> AppVersions { get; }
 
         /// <summary>
-        /// How many dive logs the account's diver logged.
-        /// </summary>
-        public int DivesLogged(Account account)
-        {
-            lock (gate)
-            {
-                return DiveLogs.Count(l => l.CreatorId == account.Id);
-            }
-        }
-
-        /// <summary>
         /// A premium code bought for a number of devices (see AddPremiumCode(code): only a test's
         /// own call adds one). A code bought without a number takes every device of its user.
         /// </summary>
