@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Text.RegularExpressions;
 using LanreVik.ServiceModel;
 using LanreVik.ViewModels;
 using ServiceStack;
@@ -121,6 +122,10 @@ public class SpotJobsTests : IClassFixture<Backend>
         var first = Items(phone.Do("gps 51.60 3.90", "tap (icon)", "tap Dive spots nearby"));
         var more = Items(phone.Do("scroll"));
         var spot = phone.Do("tap " + more.Last().Split(" | ")[0]);
+        // A spot tapped in a spot page's "Dive spots nearby" strip opens its own page.
+        var nearby = Regex.Match(spot, @"label: Dive spots nearby\nlabel \(tap\): See all\nitem: ([^|]+) \| ").Groups[1].Value;
+        var fromStrip = phone.Do("tap " + nearby);
+        var saved = Items(phone.Do("tap icon Favorite_border", "tap heart"));
 
         Assert.Equal(11, first.Count);
         Assert.True(more.Count > first.Count);
@@ -129,6 +134,8 @@ public class SpotJobsTests : IClassFixture<Backend>
         Assert.All(more, x => Assert.True(Km(x) <= 100));
         Assert.Equal(more.Count, more.Distinct().Count());
         Assert.StartsWith("== SpotPage", spot);
+        Assert.Matches($@"label: {nearby}\nlabel: [A-Za-z ]+, Netherlands\nlabel \(tap\): ★", fromStrip);
+        Assert.StartsWith(nearby + " | ", Assert.Single(saved));
     }
 
     [Fact]
