@@ -166,6 +166,7 @@ public partial class App : Application
         NavigationService.Configure("EditSpotInterstitialPage", typeof(EditSpotInterstitialPage));
         NavigationService.Configure("MapPage", typeof(MapPage));
         NavigationService.Configure("DiscoverySpotsPage", typeof(Views.DiscoverySpotsPage));
+        NavigationService.Configure("RegionPage", typeof(Views.RegionPage));
 
         DependencyService.Register<DGBackendService>();
         DependencyService.RegisterSingleton<LanreVik.ServiceModel.Interfaces.IPartnerRepository>(new PartnerRepository());

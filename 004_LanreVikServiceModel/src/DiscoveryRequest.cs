@@ -84,7 +84,12 @@ namespace LanreVik.ServiceModel
         public string Reference { get; set; }
     }
 
+    /// <summary>
+    /// The second route finds the item by its own reference alone, as the region page asks for
+    /// its region's name.
+    /// </summary>
     [Route("/discoveries/{DiscoveryReference}/items/{Reference}", Verbs = "GET", Summary = "Get a discovery item by reference")]
+    [Route("/discoveries/items/{Reference}", Verbs = "GET", Summary = "Get a discovery item by its reference alone")]
     public sealed class DiscoveryItemDetailsRequest : IReturn<DiscoveryDetails>
     {
         public string DiscoveryReference { get; set; }

@@ -33,7 +33,7 @@ public class AppTests : IDisposable
     private static bool Expected(Exception e) => e is ServiceStack.WebServiceException { StatusCode: 401 };
 
     // PageNames that App never configures: opening them is refused.
-    private static readonly string[] Unregistered = { PageNames.RegionPage, PageNames.NotificationsPage, PageNames.MapFilterPage };
+    private static readonly string[] Unregistered = { PageNames.NotificationsPage, PageNames.MapFilterPage };
 
     [Fact]
     public async Task App_from_MauiProgram_opens_every_page_it_registers()

@@ -164,4 +164,21 @@ public class SpotJobsTests : IClassFixture<Backend>
         Assert.Equal(11, more.Count);
         Assert.Equal(more.Order(StringComparer.CurrentCulture), more);
     }
+
+    [Fact]
+    public void A_province_shortcut_opens_its_region_page_with_the_spots_in_the_province_and_a_tapped_spot_opens_its_page()
+    {
+        var email = backend.SignUp();
+        using var phone = new Phone(backend);
+        phone.SignIn(email);
+
+        var region = phone.Do("tap (icon)", "tap Noord-Holland");
+        var spot = phone.Do("tap Sloterplas");
+
+        Assert.StartsWith("== RegionPage", region);
+        Assert.Contains("label: Noord-Holland", region);
+        Assert.Equal(new[] { "Sloterplas | Amsterdam, Netherlands | ★ | ★ | ★ | ★ | ☆" }, Items(region));
+        Assert.StartsWith("== SpotPage", spot);
+        Assert.Contains("label: Sloterplas", spot);
+    }
 }

@@ -395,6 +395,8 @@ public class DGBackendService : IBackendService
         return response.Items.ConvertAll(x => ToSpot(x, latitude == null ? null : x.Distance));
     }
 
+    public Task<DiscoveryDetails> GetDiscoveryItem(string reference) => Client.GetAsync(new DiscoveryItemDetailsRequest { Reference = reference });
+
     public Task<List<SpotImage>> GetSpotImages(string reference) => Client.GetAsync(new SpotImagesRequest { Reference = reference });
     public Task<ServiceModel.DTO.Spot> GetSpotDetails(string reference) => Client.GetAsync(new SpotByReferenceRequest { Reference = reference });
 

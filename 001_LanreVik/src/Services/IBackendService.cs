@@ -81,6 +81,11 @@ public interface IBackendService
     /// The spots of a discovery item; with a position the nearest first.
     /// </summary>
     Task<List<Spot>> GetDiscoverySpots(string reference, double? latitude, double? longitude, int skip, int take);
+
+    /// <summary>
+    /// A discovery item by its reference alone: its title (a region's name).
+    /// </summary>
+    Task<DiscoveryDetails> GetDiscoveryItem(string reference);
     Task<List<SpotImage>> GetSpotImages(string reference);
 
     /// <summary>

@@ -155,8 +155,9 @@ namespace LanreVik.Backend.Data
         }
 
         /// <summary>
-        /// The active spots of the active discovery item, nearest first from the position, or by
-        /// name without one; null when no such item exists.
+        /// The active spots of the active discovery item (those that lie in its territory when it
+        /// is tied to one), nearest first from the position, or by name without one; null when no
+        /// such item exists.
         /// </summary>
         public ResponseList<SpotLookupWithDistance> DiscoverySpots(string reference, double? latitude, double? longitude, int skip, int take)
         {
@@ -166,11 +167,21 @@ namespace LanreVik.Backend.Data
                 return null;
             }
 
+            var territory = Territories.FirstOrDefault(t => t.Id == item.GeoTerritoryId);
             var spotIds = Seed.DiscoveryItemSpots.Where(l => l.DiscoveryItemId == item.Id).Select(l => l.SpotId).ToList();
-            var spots = Spots.Where(s => s.Active && spotIds.Contains(s.Id))
+            var spots = Spots.Where(s => s.Active && (territory != null ? LiesIn(s, territory) : spotIds.Contains(s.Id)))
                 .Select(s => Lookup<SpotLookupWithDistance>(s, latitude, longitude));
             var ordered = (latitude != null && longitude != null ? spots.OrderBy(s => s.Distance) : spots.OrderBy(s => s.Name)).ToList();
             return new ResponseList<SpotLookupWithDistance> { TotalCount = ordered.Count, Items = ordered.Skip(skip).Take(take).ToList() };
+        }
+
+        /// <summary>
+        /// The active discovery item's title (its name); null when no such item exists.
+        /// </summary>
+        public DiscoveryDetails DiscoveryItemDetails(string reference)
+        {
+            var item = Seed.DiscoveryItems.FirstOrDefault(i => i.Reference == reference && i.Active);
+            return item == null ? null : new DiscoveryDetails { Reference = item.Reference, Title = item.Name };
         }
 
         /// <summary>
@@ -312,6 +323,20 @@ namespace LanreVik.Backend.Data
         }
 
         private string CdnRoot => CdnUrl?.TrimEnd('/');
+
+        /// <summary>
+        /// Whether the spot lies in the territory: the spot's own territory, or without one, a spot
+        /// of the territory's country inside the territory's bounds.
+        /// </summary>
+        private bool LiesIn(Spot spot, GeoTerritoryInfo territory)
+        {
+            var bounds = territory.Bounds;
+            return spot.TerritoryId != null
+                ? spot.TerritoryId == territory.Id
+                : Countries.FirstOrDefault(c => c.Id == territory.IdCountry)?.ISO2 == spot.CountryCode
+                    && spot.Lat <= bounds.TopLeft.Latitude && spot.Lat >= bounds.BottomRight.Latitude
+                    && spot.Lng >= bounds.TopLeft.Longitude && spot.Lng <= bounds.BottomRight.Longitude;
+        }
 
         /// <summary>
         /// The spot's texts of one ItemType, through its SpotTranslation rows.

@@ -9,9 +9,9 @@ namespace LanreVik.Backend.Services
 {
     /// <summary>
     /// The routes of the spot pages: a spot by reference (with its media) and its composite info,
-    /// spots by references, near a position and of a discovery item, a spot's images, the tag
-    /// periods, the search and the weather at a position. Each answer is made from the request and
-    /// the store; none needs a signed-in user.
+    /// spots by references, near a position and of a discovery item, a discovery item's title, a
+    /// spot's images, the tag periods, the search and the weather at a position. Each answer is
+    /// made from the request and the store; none needs a signed-in user.
     /// </summary>
     public class SpotService : Service
     {
@@ -40,6 +40,12 @@ namespace LanreVik.Backend.Services
         public ResponseList<SpotLookupWithDistance> Get(DiscoveryItemSpotsRequest request)
         {
             return Store.DiscoverySpots(request.Reference, request.Lat, request.Lng, request.Skip ?? 0, request.Take ?? int.MaxValue)
+                ?? throw HttpError.NotFound("No discovery item " + request.Reference + ".");
+        }
+
+        public DiscoveryDetails Get(DiscoveryItemDetailsRequest request)
+        {
+            return Store.DiscoveryItemDetails(request.Reference)
                 ?? throw HttpError.NotFound("No discovery item " + request.Reference + ".");
         }
 
