@@ -6,7 +6,7 @@ using AccountRegister = LanreVik.ServiceModel.AccountRegister;
 using AccountForgotPassword = LanreVik.ServiceModel.AccountForgotPassword;
 using AccountTerminateRequest = LanreVik.ServiceModel.AccountTerminateRequest;
 
-namespace Backend.Tests;
+namespace LanreVik.Tests;
 
 /// <summary>
 /// The account jobs of the app, sent as 004's requests over HTTP to the backend, which answers
@@ -67,9 +67,9 @@ public class AccountTests : IClassFixture<Backend>
     public void My_profile_is_the_signed_in_customer_in_the_shape_004_gives()
     {
         var email = Backend.NewEmail();
-        var token = backend.SignUp(email);
+        backend.Register(email, Password);
 
-        var profile = backend.Client(token).Get(new AccountProfileRequest());
+        var profile = backend.SignIn(email).Get(new AccountProfileRequest());
 
         Assert.Equal((email, "New", "Diver"), (profile.Email, profile.FirstName, profile.LastName));
         Assert.True(profile.Id > 0 && profile.CustomerId > 0);
@@ -82,7 +82,7 @@ public class AccountTests : IClassFixture<Backend>
     [Fact]
     public void Complete_account_sets_the_names_the_diver_profile_and_the_photo()
     {
-        var client = backend.Client(backend.SignUp(Backend.NewEmail()));
+        var client = backend.SignIn(backend.SignUp());
         var photo = new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 42 };
         var reference = Guid.NewGuid().ToString("N");
 
@@ -106,8 +106,8 @@ public class AccountTests : IClassFixture<Backend>
     [Fact]
     public void Update_password_changes_the_password_the_account_signs_in_with()
     {
-        var email = Backend.NewEmail();
-        var client = backend.Client(backend.SignUp(email));
+        var email = backend.SignUp();
+        var client = backend.SignIn(email);
 
         client.Post(new UpdatePasswordRequest { NewPassword = "Grevelingen1" });
 
@@ -138,8 +138,8 @@ public class AccountTests : IClassFixture<Backend>
     [Fact]
     public void Terminate_ends_the_account_and_its_session()
     {
-        var email = Backend.NewEmail();
-        var client = backend.Client(backend.SignUp(email));
+        var email = backend.SignUp();
+        var client = backend.SignIn(email);
 
         Assert.True(client.Post(new AccountTerminateRequest()).IsTerminated);
 

@@ -3,7 +3,7 @@ using LanreVik.Backend.Data;
 using LanreVik.ServiceModel;
 using ServiceStack;
 
-namespace DiveLogs.Tests;
+namespace LanreVik.Tests;
 
 /// <summary>
 /// The rules the dive log jobs rest on, sent as 004's requests to the backend stand-in: whose logs
@@ -26,8 +26,8 @@ public class BackendRuleTests
     [Fact]
     public void The_logbook_lists_only_my_logs_newest_dive_first_filtered_by_spot_name_and_day()
     {
-        var me = backend.Client(backend.SignUp());
-        var other = backend.Client(backend.SignUp());
+        var me = backend.SignIn(backend.SignUp());
+        var other = backend.SignIn(backend.SignUp());
         me.Post(Log("denosse0002", new DateTime(2025, 3, 1, 10, 0, 0), "first"));
         me.Post(Log("zlbrug00001", new DateTime(2025, 6, 1, 10, 0, 0), "last"));
         me.Post(Log("denosse0002", new DateTime(2025, 4, 1, 10, 0, 0), "middle"));
@@ -67,7 +67,7 @@ public class BackendRuleTests
     [Fact]
     public void A_divers_profile_counts_their_logs_also_for_a_seeded_diver_without_a_customer()
     {
-        var me = backend.Client(backend.SignUp());
+        var me = backend.SignIn(backend.SignUp());
         me.Post(Log("denosse0002", DateTime.Today, "one"));
         me.Post(Log("denosse0002", DateTime.Today, "two"));
 
@@ -81,8 +81,8 @@ public class BackendRuleTests
     [Fact]
     public void Adding_needs_a_known_spot_photos_go_to_my_own_log_and_feedback_to_a_known_log()
     {
-        var me = backend.Client(backend.SignUp());
-        var other = backend.Client(backend.SignUp());
+        var me = backend.SignIn(backend.SignUp());
+        var other = backend.SignIn(backend.SignUp());
         var mine = me.Post(Log("schdijk0003", DateTime.Today, "with a photo"));
         var cdn = backend.Client(me.BearerToken);
 

@@ -1,70 +1,32 @@
 using LanreVik.Backend.Data;
-using LanreVik.Phone;
 using LanreVik.ServiceModel;
 using LanreVik.ServiceModel.DTO;
 using ServiceStack;
 
-// The app's state (MAUI's, the app's statics) is one per process, as on a phone: one test at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-namespace DiveLogs.Tests;
+namespace LanreVik.Tests;
 
 /// <summary>
 /// The dive log jobs as a user does them on the phone: the app started by the phone stand-in as
 /// `dotnet run --project stubs/Phone` starts it, driven by the phone's commands.
 /// </summary>
 [Collection(nameof(BackendCollection))]
-public class PhoneTests : IDisposable
+public class PhoneTests
 {
     private readonly Backend backend;
-    private readonly string phoneData = Path.Combine(Path.GetTempPath(), "lanrevik-divelog-tests-" + Guid.NewGuid().ToString("N"));
-    private readonly string email = "diver" + Guid.NewGuid().ToString("N").Substring(0, 10) + "@lanrevik.test";
+    private readonly string email;
     private readonly JsonServiceClient diver;
 
     public PhoneTests(Backend backend)
     {
         this.backend = backend;
-        diver = backend.Client(backend.SignUp(email));
-        Directory.CreateDirectory(phoneData);
-    }
-
-    public void Dispose() => Directory.Delete(phoneData, true);
-
-    private sealed class Phone : IDisposable
-    {
-        private readonly Handset handset;
-        private readonly PhoneApp app;
-        private readonly Commands commands;
-
-        public Phone(string data, string backendUrl)
-        {
-            handset = Handset.WithApp(data);
-            app = new PhoneApp(handset, backendUrl);
-            commands = new Commands(app);
-            app.Start();
-        }
-
-        public string Do(string command) => commands.Run(command);
-
-        public void Dispose()
-        {
-            app.Quit();
-            app.Dispose();
-            handset.Dispose();
-        }
+        email = backend.SignUp("New", "Diver");
+        diver = backend.SignIn(email);
     }
 
     /// <summary>
     /// The app on a new phone, signed in as this test's diver.
     /// </summary>
-    private Phone SignedIn()
-    {
-        var phone = new Phone(phoneData, backend.Url);
-        phone.Do($"type E-mail address {email}");
-        phone.Do("type Password Zeeland2024");
-        Assert.StartsWith("== HomePage ==", phone.Do("tap Continue"));
-        return phone;
-    }
+    private Phone SignedIn() => new Phone(backend, email);
 
     private static LanreVikStore Store => HostContext.Resolve<LanreVikStore>();
 
@@ -195,11 +157,9 @@ public class PhoneTests : IDisposable
     [Fact]
     public void Adding_a_dive_log_refuses_a_missing_spot_then_sends_it_with_its_photos()
     {
-        var reef = Path.Combine(phoneData, "reef.jpg");
-        var wreck = Path.Combine(phoneData, "wreck.jpg");
-        File.WriteAllBytes(reef, new byte[] { 4, 5 });
-        File.WriteAllBytes(wreck, new byte[] { 6, 7, 8 });
         using var phone = SignedIn();
+        var reef = phone.Photo("reef.jpg", new byte[] { 4, 5 });
+        var wreck = phone.Photo("wreck.jpg", new byte[] { 6, 7, 8 });
         phone.Do("tap log");
         phone.Do("tap Log your dive");
         phone.Do("type \"Message *\" Lobsters under the pillars.");

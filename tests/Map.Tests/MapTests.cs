@@ -1,20 +1,21 @@
 using System.Text.RegularExpressions;
-using Tides.Tests;
 
-namespace Map.Tests;
+namespace LanreVik.Tests;
 
 /// <summary>
 /// The map page, opened as MapBannerViewModel opens it, with the phone somewhere in Zeeland or
 /// nowhere known.
 /// </summary>
-public class MapTests : IClassFixture<Phone>
+public class MapTests : IClassFixture<Backend>, IDisposable
 {
     private readonly Phone phone;
 
-    public MapTests(Phone phone)
+    public MapTests(Backend backend)
     {
-        this.phone = phone;
+        phone = new Phone(backend, backend.SignUp());
     }
+
+    public void Dispose() => phone.Dispose();
 
     private string OpenMap()
     {

@@ -2,7 +2,7 @@ using LanreVik.ServiceModel;
 using LanreVik.ServiceModel.DTO;
 using ServiceStack;
 
-namespace Profile.Tests;
+namespace LanreVik.Tests;
 
 /// <summary>
 /// The profile and settings jobs, each done from the phone as a diver would, against the backend.
@@ -16,18 +16,11 @@ public class ProfileTests : IClassFixture<Backend>
         this.backend = backend;
     }
 
-    private Phone SignedIn(string email)
-    {
-        var phone = new Phone(backend);
-        Assert.StartsWith("== HomePage", phone.SignIn(email));
-        return phone;
-    }
-
     [Fact]
     public void Profile_tab_edits_photo_name_description_and_certifications_and_cancel_keeps_them()
     {
-        var email = backend.NewDiver("Bram", "Visser");
-        using var phone = SignedIn(email);
+        var email = backend.SignUp("Bram", "Visser");
+        using var phone = new Phone(backend, email);
 
         phone.Do("tap profile_menu", "photo " + phone.Photo("reef.png"), "tap icon Camera_alt");
         phone.Do("tap icon Edit", "type MainEntry Bram de Zeeuw", "tap OK");
@@ -57,14 +50,14 @@ public class ProfileTests : IClassFixture<Backend>
     [Fact]
     public void A_divers_profile_shows_that_diver()
     {
-        var other = backend.NewDiver("Carla", "Smit");
-        var carla = backend.Client(other);
+        var other = backend.SignUp("Carla", "Smit");
+        var carla = backend.SignIn(other);
         carla.Post(new UpdateProfileRequest { Description = "Cave diver", Certifications = new List<string> { "TDI Cave", "CMAS 3 star" } });
         foreach (var day in new[] { 3, 4 })
         {
             carla.Post(new DiveLogAddRequest { SpotReference = "denosse0002", DateDive = new DateTime(2025, 3, day), Remarks = "Clear water", Stars = 4, Language = "en" });
         }
-        using var phone = SignedIn(backend.NewDiver("Bram", "Visser"));
+        using var phone = new Phone(backend, backend.SignUp("Bram", "Visser"));
 
         var screen = phone.Do("tap (icon)", "type Search carla", "tap Carla Smit");
 
@@ -78,8 +71,8 @@ public class ProfileTests : IClassFixture<Backend>
     [Fact]
     public void Subscriber_codes_refuse_an_unknown_code_and_register_this_device_under_a_bought_one()
     {
-        var email = backend.NewDiver("Bram", "Visser");
-        using var phone = SignedIn(email);
+        var email = backend.SignUp("Bram", "Visser");
+        using var phone = new Phone(backend, email);
         phone.Do("tap profile_menu", "tap Settings", "tap Subscriber code");
 
         var refused = phone.Do("type e.g. ABCD-1234 NOPE-0000", "tap Validate code");
@@ -106,10 +99,10 @@ public class ProfileTests : IClassFixture<Backend>
     [Fact]
     public void Premium_ends_when_the_code_runs_out_and_a_code_run_out_is_refused()
     {
-        var email = backend.NewDiver("Bram", "Visser");
+        var email = backend.SignUp("Bram", "Visser");
         var code = new PremiumCode { Code = "ZEEL-2024", Email = email, Enddate = DateTime.Now.AddMonths(1) };
         backend.Store.AddPremiumCode(code);
-        using var phone = SignedIn(email);
+        using var phone = new Phone(backend, email);
         phone.Do("tap profile_menu", "tap Settings", "tap Subscriber code", "tap Add this device to the code");
         Assert.True(IsPremium(phone));
 
@@ -134,8 +127,8 @@ public class ProfileTests : IClassFixture<Backend>
     [Fact]
     public void Personal_details_save_the_name_change_the_password_and_terminate_with_the_code()
     {
-        var email = backend.NewDiver("Bram", "Visser");
-        using var phone = SignedIn(email);
+        var email = backend.SignUp("Bram", "Visser");
+        using var phone = new Phone(backend, email);
         phone.Do("tap profile_menu", "tap Settings", "tap Personal details", "type Full name Bram van Dijk", "tap Save details");
         Assert.Equal("Bram van Dijk", backend.Profile(email).DisplayName);
 
@@ -143,20 +136,20 @@ public class ProfileTests : IClassFixture<Backend>
         phone.Do("tap Change password", "answer Ok " + Phone.Password);
         Assert.Contains("toast: Password should be at least 7 characters long", phone.Do("answer Ok short"));
         Assert.Contains("toast: Your password has been changed", phone.Do("answer Ok Grevelingen1", "answer Ok Grevelingen1"));
-        Assert.NotNull(backend.Client(email, "Grevelingen1"));
+        Assert.NotNull(backend.SignIn(email, "Grevelingen1"));
 
         Assert.Contains("entry: [Code] \"\"", phone.Do("tap Terminate account"));
         Assert.StartsWith("== PersonalDetailsPage", phone.Do("type Code 907856", "tap Terminate account"));
         var terminated = phone.Do("type Code 907865", "tap Terminate account", "answer Ok");
         Assert.StartsWith("== SignInPage", terminated);
         Assert.Contains("toast: Your account has been terminated", terminated);
-        Assert.Throws<WebServiceException>(() => backend.Client(email, "Grevelingen1"));
+        Assert.Throws<WebServiceException>(() => backend.SignIn(email, "Grevelingen1"));
     }
 
     [Fact]
     public void Settings_open_each_page_and_sign_out()
     {
-        using var phone = SignedIn(backend.NewDiver("Bram", "Visser"));
+        using var phone = new Phone(backend, backend.SignUp("Bram", "Visser"));
         phone.Do("tap profile_menu", "tap Settings");
 
         foreach (var (item, page) in new[]
@@ -178,7 +171,7 @@ public class ProfileTests : IClassFixture<Backend>
     [Fact]
     public void Language_is_stored_shown_and_kept_after_a_restart()
     {
-        using var phone = SignedIn(backend.NewDiver("Bram", "Visser"));
+        using var phone = new Phone(backend, backend.SignUp("Bram", "Visser"));
         phone.Do("tap profile_menu", "tap Settings", "tap Language");
 
         Assert.Contains("toast: Sprache geändert", phone.Do("tap Deutsch"));
@@ -198,7 +191,7 @@ public class ProfileTests : IClassFixture<Backend>
     [Fact]
     public void Subscribe_page_and_premium_banner_open_the_subscription_site_in_the_browser()
     {
-        using var phone = SignedIn(backend.NewDiver("Bram", "Visser"));
+        using var phone = new Phone(backend, backend.SignUp("Bram", "Visser"));
         const string Site = "opened browser: https://www.diveguide-subscriptions.example/abonneren";
 
         phone.Do("tap profile_menu", "tap Settings", "tap Subscriber code", "tap Get a new code");
@@ -212,7 +205,7 @@ public class ProfileTests : IClassFixture<Backend>
     [Fact]
     public void Feedback_and_bugs_hand_the_text_and_photos_to_the_e_mail_composer()
     {
-        using var phone = SignedIn(backend.NewDiver("Bram", "Visser"));
+        using var phone = new Phone(backend, backend.SignUp("Bram", "Visser"));
         phone.Do("tap profile_menu", "tap Settings", "tap Feedback and bugs", "type Describe your feedback The tide planner shows the wrong day",
             "photo " + phone.Photo("reef.png"), "tap Upload your photos", "photo " + phone.Photo("wreck.png"), "tap icon Add",
             "photo " + phone.Photo("boat.png"), "tap icon Add", "tap icon Clear #2");
@@ -226,7 +219,7 @@ public class ProfileTests : IClassFixture<Backend>
     [Fact]
     public void Info_pages_show_their_sections_and_help_pages_open_the_portal()
     {
-        using var phone = SignedIn(backend.NewDiver("Bram", "Visser"));
+        using var phone = new Phone(backend, backend.SignUp("Bram", "Visser"));
         phone.Do("tap profile_menu", "tap Settings");
 
         Assert.Contains("label: Disclaimer\nlabel: Diving is at your own risk.", phone.Do("tap Disclaimer"));

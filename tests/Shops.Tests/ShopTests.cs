@@ -10,11 +10,11 @@ namespace LanreVik.Tests;
 /// choosing a shop for a dive log; then the rules they rest on, through the app's own backend
 /// service.
 /// </summary>
-public class ShopTests : IClassFixture<BackendFixture>
+public class ShopTests : IClassFixture<Backend>
 {
-    private readonly BackendFixture backend;
+    private readonly Backend backend;
 
-    public ShopTests(BackendFixture backend)
+    public ShopTests(Backend backend)
     {
         this.backend = backend;
     }
@@ -29,24 +29,24 @@ public class ShopTests : IClassFixture<BackendFixture>
     // The Zeelandbrug's spot page, found through the search.
     private static string OpenSpotPage(Phone phone)
     {
-        phone.Run("tap (icon)");
-        phone.Run("type Search Zeelandbrug");
-        return phone.Run("tap Zeelandbrug");
+        phone.Do("tap (icon)");
+        phone.Do("type Search Zeelandbrug");
+        return phone.Do("tap Zeelandbrug");
     }
 
     [Fact]
     public void Nearby_shops_come_nearest_first_a_page_at_a_time_and_a_tap_opens_the_shop()
     {
-        using var phone = new Phone(backend.Url);
+        using var phone = new Phone(backend, backend.SignUp());
         var onSpotPage = Shops(OpenSpotPage(phone));
         Assert.Equal(11, onSpotPage.Count);
         Assert.Equal("Duikwinkel Oosterschelde | 1.8km", onSpotPage[0]);
 
         // "See all" under the nearby shops (after those under the dive logs and the nearby spots).
-        var first = Shops(phone.Run("tap See all #3"));
+        var first = Shops(phone.Do("tap See all #3"));
         Assert.Equal(onSpotPage, first);
 
-        var all = Shops(phone.Run("scroll"));
+        var all = Shops(phone.Do("scroll"));
         // The next page follows on: 14 active shops lie within 100 km, the inactive one in Goes
         // and the one in Hemmoor do not.
         Assert.Equal(14, all.Count);
@@ -55,15 +55,15 @@ public class ShopTests : IClassFixture<BackendFixture>
         Assert.Equal(distances.Order(), distances);
         Assert.DoesNotContain(all, i => i.StartsWith("Duikwinkel Goes"));
 
-        Assert.StartsWith("== ShopPage", phone.Run("tap Antwerp Dive Center"));
+        Assert.StartsWith("== ShopPage", phone.Do("tap Antwerp Dive Center"));
     }
 
     [Fact]
     public void The_shop_page_shows_the_shop_and_hands_calls_mail_website_and_route_to_the_phone()
     {
-        using var phone = new Phone(backend.Url);
+        using var phone = new Phone(backend, backend.SignUp());
         OpenSpotPage(phone);
-        var page = phone.Run("tap Duikcentrum Vlissingen");
+        var page = phone.Do("tap Duikcentrum Vlissingen");
 
         // Only the photos (not the logo), in order; the country and province from the location.
         Assert.Equal(new[] { "front.jpg", "pool.jpg" }, Items(page).Select(u => u.Split('/').Last()));
@@ -71,44 +71,44 @@ public class ShopTests : IClassFixture<BackendFixture>
         Assert.Contains("label: Boulevard de Ruyter 12", page);
         Assert.Contains("label: 4381KB Vlissingen", page);
 
-        Assert.Contains("opened dialer: +31 118 000 004", phone.Run("tap +31 118 000 004"));
-        Assert.Contains("opened e-mail to info@shopvls0004.example", phone.Run("tap info@shopvls0004.example"));
-        Assert.Contains("opened browser: https://duikcentrum-vlissingen.example/", phone.Run("tap Website"));
-        Assert.Contains("opened map: 51.443, 3.573 Duikcentrum Vlissingen", phone.Run("tap Start route navigation"));
+        Assert.Contains("opened dialer: +31 118 000 004", phone.Do("tap +31 118 000 004"));
+        Assert.Contains("opened e-mail to info@shopvls0004.example", phone.Do("tap info@shopvls0004.example"));
+        Assert.Contains("opened browser: https://duikcentrum-vlissingen.example/", phone.Do("tap Website"));
+        Assert.Contains("opened map: 51.443, 3.573 Duikcentrum Vlissingen", phone.Do("tap Start route navigation"));
 
         // A website written without its scheme is opened over https.
-        phone.Run("back");
-        phone.Run("tap Middelburg Duiksport");
-        Assert.Contains("opened browser: https://middelburg-duiksport.example/", phone.Run("tap Website"));
+        phone.Do("back");
+        phone.Do("tap Middelburg Duiksport");
+        Assert.Contains("opened browser: https://middelburg-duiksport.example/", phone.Do("tap Website"));
     }
 
     [Fact]
     public void Choosing_a_shop_for_a_dive_log_searches_after_two_letters_and_returns_the_tapped_shop()
     {
-        using var phone = new Phone(backend.Url);
-        phone.Run("tap log");
-        phone.Run("tap Log your dive");
-        Assert.StartsWith("== SelectShopPage", phone.Run("tap Shop name"));
+        using var phone = new Phone(backend, backend.SignUp());
+        phone.Do("tap log");
+        phone.Do("tap Log your dive");
+        Assert.StartsWith("== SelectShopPage", phone.Do("tap Shop name"));
 
         // One letter does not search.
-        Assert.Empty(Items(phone.Run("type Shop name o")));
+        Assert.Empty(Items(phone.Do("type Shop name o")));
 
         // A name holding the letters comes before a city holding them.
-        Assert.Equal(new[] { "Breda Duikarts | Breda", "Grevelingen Duikcentrum | Brouwershaven" }, Items(phone.Run("type Shop name br")));
-        var addDiveLog = phone.Run("tap Grevelingen Duikcentrum");
+        Assert.Equal(new[] { "Breda Duikarts | Breda", "Grevelingen Duikcentrum | Brouwershaven" }, Items(phone.Do("type Shop name br")));
+        var addDiveLog = phone.Do("tap Grevelingen Duikcentrum");
         Assert.StartsWith("== AddDiveLogPage", addDiveLog);
         Assert.Contains("label (tap): Grevelingen Duikcentrum", addDiveLog);
 
         // Closed without a choice: no shop.
-        phone.Run("tap Grevelingen Duikcentrum");
-        phone.Run("type Shop name bre");
-        Assert.Contains("label (tap): Shop name", phone.Run("tap icon Clear"));
+        phone.Do("tap Grevelingen Duikcentrum");
+        phone.Do("type Shop name bre");
+        Assert.Contains("label (tap): Shop name", phone.Do("tap icon Clear"));
     }
 
     [Fact]
     public async Task A_shop_is_found_by_its_reference_or_by_its_name_as_the_search_hands_it()
     {
-        using var phone = new Phone(backend.Url);
+        using var phone = new Phone(backend, backend.SignUp());
         Assert.Equal("Yerseke", (await phone.Backend.GetShop("shopyer0006")).City);
 
         var shop = await phone.Backend.GetShop("Oesterdam Duikers");
@@ -123,7 +123,7 @@ public class ShopTests : IClassFixture<BackendFixture>
     [Fact]
     public async Task The_location_is_the_country_of_the_code_and_its_territory_that_holds_the_point()
     {
-        using var phone = new Phone(backend.Url);
+        using var phone = new Phone(backend, backend.SignUp());
         // Antwerp lies inside the bounds of the Netherlands too; its code says Belgium.
         var (country, territory) = await phone.Backend.GetLocation(51.219, 4.402, "BE", null);
         Assert.Equal(("BE", "Antwerpen"), (country.ISO2, territory.Name));
@@ -140,7 +140,7 @@ public class ShopTests : IClassFixture<BackendFixture>
     [Fact]
     public async Task The_shop_search_finds_only_active_selectable_shops_when_asked_and_keeps_to_the_count()
     {
-        using var phone = new Phone(backend.Url);
+        using var phone = new Phone(backend, backend.SignUp());
         var results = await phone.Backend.SearchShops(new SearchRequest { Term = "duik", Count = 3, ActiveOnly = true, SelectableOnly = true });
         Assert.Equal(new[] { "Duikcentrum Rotterdam", "Duikcentrum Vlissingen", "Duikclub Knokke" }, results.Select(r => r.Text));
         Assert.All(results, r => Assert.Equal((SearchResultKind.Shop, "shop"), (r.Kind, r.Reference.Substring(0, 4))));

@@ -3,22 +3,23 @@ using System.Text.RegularExpressions;
 using LanreVik.ServiceModel;
 using ServiceStack;
 
-namespace Tides.Tests;
+namespace LanreVik.Tests;
 
 /// <summary>
 /// The tide jobs from the phone: the tide planner with its spot choice, the setting that puts it on
 /// the home page, and the month's water levels.
 /// </summary>
-public class TideTests : IClassFixture<Phone>
+public class TideTests : IClassFixture<Backend>, IDisposable
 {
     private readonly Phone phone;
 
-    public TideTests(Phone phone)
+    public TideTests(Backend backend)
     {
-        this.phone = phone;
         // Each job starts on the home page.
-        phone.Restart();
+        phone = new Phone(backend, backend.SignUp());
     }
+
+    public void Dispose() => phone.Dispose();
 
     // The tides a screen lists, from their "HH:mm", "High tide" / "Low tide" and "n cm NAP" labels.
     private static List<(TimeSpan time, bool high, int level)> Tides(string screen)
