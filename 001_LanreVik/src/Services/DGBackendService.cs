@@ -430,17 +430,19 @@ public class DGBackendService : IBackendService
     public async Task<List<SearchResult>> Search(SearchRequest request)
     {
         var results = await Client.GetAsync(request);
-        return results.ConvertAll(x => new SearchResult
-        {
-            Reference = x.Reference,
-            Kind = (Models.SearchResultKind)x.Kind,
-            MatchType = (Models.MatchType)x.MatchType,
-            Text = x.Title,
-            Description = x.Description,
-            ImageUrl = x.ImageUrl,
-            HasImageUrl = !x.ImageUrl.IsNullOrEmpty(),
-        });
+        return results.ConvertAll(ToSearchResult);
     }
+
+    private static SearchResult ToSearchResult(ServiceModel.DTO.SearchResult x) => new SearchResult
+    {
+        Reference = x.Reference,
+        Kind = (Models.SearchResultKind)x.Kind,
+        MatchType = (Models.MatchType)x.MatchType,
+        Text = x.Title,
+        Description = x.Description,
+        ImageUrl = x.ImageUrl,
+        HasImageUrl = !x.ImageUrl.IsNullOrEmpty(),
+    };
     public Task<List<GeoItem>> SearchGeoItems(double Latitude1, double longitude1, double latitude2, double longitude2, bool includeSpots, bool includeShops, double? KnownLatitude1, double? KnownLongitude1, double? KnownLatitude2, double? KnownLongitude2) => Client.GetAsync(new GeoItemsInBoxRequest { Latitude1 = Latitude1, Longitude1 = longitude1, Latitude2 = latitude2, Longitude2 = longitude2, IncludeSpots = includeSpots, IncludeShops = includeShops, KnownLatitude1 = KnownLatitude1, KnownLongitude1 = KnownLongitude1, KnownLatitude2 = KnownLatitude2, KnownLongitude2 = KnownLongitude2 });
 
     /// <summary>
@@ -506,16 +508,7 @@ public class DGBackendService : IBackendService
     public async Task<List<SearchResult>> SearchShops(SearchRequest request)
     {
         var results = await Client.GetAsync(new ShopSearchRequest { Term = request.Term, Count = request.Count, Culture = request.Culture, ActiveOnly = request.ActiveOnly, SelectableOnly = request.SelectableOnly });
-        return results.ConvertAll(r => new SearchResult
-        {
-            Reference = r.Reference,
-            Kind = (Models.SearchResultKind)r.Kind,
-            MatchType = (Models.MatchType)r.MatchType,
-            Text = r.Title,
-            Description = r.Description,
-            ImageUrl = r.ImageUrl,
-            HasImageUrl = !r.ImageUrl.IsNullOrEmpty(),
-        });
+        return results.ConvertAll(ToSearchResult);
     }
 
     /// <summary>
