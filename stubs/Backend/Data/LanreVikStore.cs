@@ -135,11 +135,6 @@ namespace LanreVik.Backend.Data
             return Spots.Any(s => s.Reference == reference) && Change(favoriteSpots, account, reference, add);
         }
 
-        public bool ChangeFavoriteShop(Account account, string reference, bool add)
-        {
-            return Shops.Any(s => s.Reference == reference) && Change(favoriteShops, account, reference, add);
-        }
-
         /// <summary>
         /// A premium code bought for the e-mail address (or user). Nothing in the backend calls
         /// this: a purchase is made outside it, so only a test's own call adds one.

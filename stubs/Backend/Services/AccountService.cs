@@ -154,18 +154,6 @@ namespace LanreVik.Backend.Services
             return Store.FavoriteShops(MyAccount(), request.ActiveOnly == true);
         }
 
-        [Authenticate]
-        public string Post(AccountFavoriteShopChangeRequest request)
-        {
-            return Store.ChangeFavoriteShop(MyAccount(), request.Reference, true) ? request.Reference : throw HttpError.NotFound("No shop " + request.Reference + ".");
-        }
-
-        [Authenticate]
-        public string Delete(AccountFavoriteShopChangeRequest request)
-        {
-            return Store.ChangeFavoriteShop(MyAccount(), request.Reference, false) ? request.Reference : throw HttpError.NotFound("No shop " + request.Reference + ".");
-        }
-
         /// <summary>
         /// Another diver's public profile, by the account's reference (a seeded diver has an
         /// account but no customer: the account's name then).
