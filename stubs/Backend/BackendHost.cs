@@ -28,9 +28,9 @@ namespace LanreVik.Backend
         /// Starts the backend on the URL (port 0 takes a free port); the CDN addresses it hands out
         /// point at where it really listens.
         /// </summary>
-        public static async Task<WebApplication> StartAsync(string url, string seedFile = null)
+        public static async Task<WebApplication> StartAsync(string url)
         {
-            var seed = Seed.Load(seedFile ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            var seed = Seed.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"));
             var container = HostContext.Container;
             container.Register<ICacheClient>(new MemoryCacheClient());
             container.Register<ILocalCacheClient>(new LocalCacheClient());
