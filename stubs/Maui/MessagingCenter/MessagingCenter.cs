@@ -1,5 +1,5 @@
 // Stand-in for MAUI 8's public MessagingCenter: MAUI 10 keeps its MessagingCenter internal, so the
-// app's calls (Send, Subscribe, Unsubscribe, Instance) reach this public one, in the same namespace.
+// app's calls (Send, Subscribe, Instance) reach this public one, in the same namespace.
 // Subscribers are held weakly: a page or view model that is collected stops receiving messages
 // without unsubscribing, and its callbacks go with it.
 using System.Runtime.CompilerServices;
@@ -8,12 +8,8 @@ namespace Microsoft.Maui.Controls
 {
     public interface IMessagingCenter
     {
-        void Send<TSender, TArgs>(TSender sender, string message, TArgs args) where TSender : class;
         void Send<TSender>(TSender sender, string message) where TSender : class;
-        void Subscribe<TSender, TArgs>(object subscriber, string message, Action<TSender, TArgs> callback, TSender source = null) where TSender : class;
         void Subscribe<TSender>(object subscriber, string message, Action<TSender> callback, TSender source = null) where TSender : class;
-        void Unsubscribe<TSender, TArgs>(object subscriber, string message) where TSender : class;
-        void Unsubscribe<TSender>(object subscriber, string message) where TSender : class;
     }
 
     public class MessagingCenter : IMessagingCenter
@@ -36,41 +32,17 @@ namespace Microsoft.Maui.Controls
         readonly ConditionalWeakTable<object, List<Subscription>> subscriptions = new ConditionalWeakTable<object, List<Subscription>>();
         readonly object gate = new object();
 
-        public static void Send<TSender, TArgs>(TSender sender, string message, TArgs args) where TSender : class
-            => Instance.Send(sender, message, args);
-
         public static void Send<TSender>(TSender sender, string message) where TSender : class
             => Instance.Send(sender, message);
-
-        public static void Subscribe<TSender, TArgs>(object subscriber, string message, Action<TSender, TArgs> callback, TSender source = null) where TSender : class
-            => Instance.Subscribe(subscriber, message, callback, source);
 
         public static void Subscribe<TSender>(object subscriber, string message, Action<TSender> callback, TSender source = null) where TSender : class
             => Instance.Subscribe(subscriber, message, callback, source);
 
-        public static void Unsubscribe<TSender, TArgs>(object subscriber, string message) where TSender : class
-            => Instance.Unsubscribe<TSender, TArgs>(subscriber, message);
-
-        public static void Unsubscribe<TSender>(object subscriber, string message) where TSender : class
-            => Instance.Unsubscribe<TSender>(subscriber, message);
-
-        void IMessagingCenter.Send<TSender, TArgs>(TSender sender, string message, TArgs args)
-            => Deliver(sender, message, typeof(TSender), typeof(TArgs), args);
-
         void IMessagingCenter.Send<TSender>(TSender sender, string message)
             => Deliver(sender, message, typeof(TSender), null, null);
 
-        void IMessagingCenter.Subscribe<TSender, TArgs>(object subscriber, string message, Action<TSender, TArgs> callback, TSender source)
-            => Add(subscriber, message, typeof(TSender), typeof(TArgs), source, (s, a) => callback((TSender)s, (TArgs)a));
-
         void IMessagingCenter.Subscribe<TSender>(object subscriber, string message, Action<TSender> callback, TSender source)
             => Add(subscriber, message, typeof(TSender), null, source, (s, a) => callback((TSender)s));
-
-        void IMessagingCenter.Unsubscribe<TSender, TArgs>(object subscriber, string message)
-            => Remove(subscriber, message, typeof(TSender), typeof(TArgs));
-
-        void IMessagingCenter.Unsubscribe<TSender>(object subscriber, string message)
-            => Remove(subscriber, message, typeof(TSender), null);
 
         void Add(object subscriber, string message, Type senderType, Type argsType, object source, Action<object, object> callback)
         {
@@ -87,17 +59,6 @@ namespace Microsoft.Maui.Controls
                     Source = source == null ? null : new WeakReference<object>(source),
                     Callback = callback
                 });
-            }
-        }
-
-        void Remove(object subscriber, string message, Type senderType, Type argsType)
-        {
-            lock (gate)
-            {
-                if (subscriptions.TryGetValue(subscriber, out var list))
-                {
-                    list.RemoveAll(x => x.Message == message && x.SenderType == senderType && x.ArgsType == argsType);
-                }
             }
         }
 
