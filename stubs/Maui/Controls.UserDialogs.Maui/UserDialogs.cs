@@ -37,8 +37,6 @@ namespace Controls.UserDialogs.Maui
         public string Title { get; }
         public string Message { get; }
         public IReadOnlyList<string> Buttons { get; }
-        public ToastPosition Position { get; internal set; }
-        public Color BackgroundColor { get; internal set; }
 
         /// <summary>
         /// Taps the button with this text; the dialog closes and its action or task goes on.
@@ -77,12 +75,8 @@ namespace Controls.UserDialogs.Maui
         internal Action CancelAction;
         internal bool HasCancel;
 
-        public string Title { get; set; }
-        public bool UseBottomSheet { get; set; }
-
         public ActionSheetConfig SetUseBottomSheet(bool useBottomSheet)
         {
-            UseBottomSheet = useBottomSheet;
             return this;
         }
 
@@ -116,7 +110,7 @@ namespace Controls.UserDialogs.Maui
     {
         static readonly List<UserDialog> open = new List<UserDialog>();
 
-        public static IUserDialogs Instance { get; set; } = new UserDialogsImplementation();
+        public static IUserDialogs Instance { get; } = new UserDialogsImplementation();
 
         /// <summary>
         /// Raised for every dialog and toast as it is shown.
@@ -183,11 +177,7 @@ namespace Controls.UserDialogs.Maui
 
             public IDisposable ShowToast(ToastConfig config)
             {
-                var toast = new UserDialog(UserDialogKind.Toast, null, config.Message, Array.Empty<string>(), null)
-                {
-                    Position = config.Position,
-                    BackgroundColor = config.BackgroundColor
-                };
+                var toast = new UserDialog(UserDialogKind.Toast, null, config.Message, Array.Empty<string>(), null);
                 Show(toast, false);
                 return new Closer(toast);
             }
@@ -225,7 +215,7 @@ namespace Controls.UserDialogs.Maui
                 {
                     buttons.Add(config.CancelText);
                 }
-                var sheet = new UserDialog(UserDialogKind.ActionSheet, config.Title, null, buttons, button =>
+                var sheet = new UserDialog(UserDialogKind.ActionSheet, null, null, buttons, button =>
                 {
                     var index = buttons.IndexOf(button);
                     var action = index < config.Options.Count ? config.Options[index].Action : config.CancelAction;

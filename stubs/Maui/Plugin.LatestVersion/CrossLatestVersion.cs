@@ -6,14 +6,13 @@ namespace Plugin.LatestVersion
 {
     public interface ILatestVersion
     {
-        string InstalledVersionNumber { get; }
         Task<string> GetLatestVersionNumber();
         Task<bool> IsUsingLatestVersion();
     }
 
     public static class CrossLatestVersion
     {
-        public static ILatestVersion Current { get; set; } = new LatestVersionImplementation();
+        public static ILatestVersion Current { get; } = new LatestVersionImplementation();
     }
 
     public class LatestVersionImplementation : ILatestVersion

@@ -9,7 +9,7 @@ namespace Plugin.StoreReview
 
     public static class CrossStoreReview
     {
-        public static IStoreReview Current { get; set; } = new StoreReviewImplementation();
+        public static IStoreReview Current { get; } = new StoreReviewImplementation();
     }
 
     public class StoreReviewImplementation : IStoreReview
@@ -19,14 +19,8 @@ namespace Plugin.StoreReview
         /// </summary>
         public static event Action<bool> Requested;
 
-        /// <summary>
-        /// How many reviews were requested since start.
-        /// </summary>
-        public static int RequestCount { get; private set; }
-
         public Task RequestReview(bool testMode)
         {
-            RequestCount++;
             Requested?.Invoke(testMode);
             return Task.CompletedTask;
         }
