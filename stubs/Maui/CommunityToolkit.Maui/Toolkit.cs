@@ -2,7 +2,6 @@
 // converter the app uses, under the toolkit's XAML namespace. A popup is not drawn: it is
 // announced through Popup.Shown and listed in Popup.Open until it closes; whoever plays the user
 // (the phone stand-in, a test) works it through its own controls, whose handlers call CloseAsync.
-// The status bar keeps the colour and style the app asked for, for the host to read.
 using System.Globalization;
 using System.Reflection;
 using System.Windows.Input;
@@ -30,8 +29,6 @@ namespace CommunityToolkit.Maui
     public interface IPopupOptions
     {
         bool CanBeDismissedByTappingOutsideOfPopup { get; }
-        Shadow Shadow { get; }
-        Shape Shape { get; }
     }
 
     public class PopupOptions : IPopupOptions
@@ -46,14 +43,12 @@ namespace CommunityToolkit.Maui.Core
 {
     public interface IPopupResult
     {
-        bool WasDismissedByTappingOutsideOfPopup { get; }
     }
 
     public enum StatusBarStyle
     {
         Default,
-        LightContent,
-        DarkContent
+        LightContent
     }
 }
 
@@ -61,12 +56,13 @@ namespace CommunityToolkit.Maui.Core.Platform
 {
     public static class StatusBar
     {
-        public static Color Color { get; private set; }
-        public static StatusBarStyle Style { get; private set; }
+        public static void SetColor(Color color)
+        {
+        }
 
-        public static void SetColor(Color color) => Color = color;
-
-        public static void SetStyle(StatusBarStyle style) => Style = style;
+        public static void SetStyle(StatusBarStyle style)
+        {
+        }
     }
 }
 
@@ -127,13 +123,13 @@ namespace CommunityToolkit.Maui.Views
             {
                 return false;
             }
-            return Close(new PopupResult(true));
+            return Close(new PopupResult());
         }
 
         public virtual Task CloseAsync(CancellationToken token = default)
         {
             token.ThrowIfCancellationRequested();
-            Close(new PopupResult(false));
+            Close(new PopupResult());
             return Task.CompletedTask;
         }
 
@@ -153,9 +149,6 @@ namespace CommunityToolkit.Maui.Views
 
         sealed class PopupResult : IPopupResult
         {
-            public PopupResult(bool dismissed) => WasDismissedByTappingOutsideOfPopup = dismissed;
-
-            public bool WasDismissedByTappingOutsideOfPopup { get; }
         }
     }
 }
@@ -259,9 +252,6 @@ namespace CommunityToolkit.Maui.Behaviors
         public static readonly BindableProperty CommandProperty =
             BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior));
 
-        public static readonly BindableProperty CommandParameterProperty =
-            BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(EventToCommandBehavior));
-
         public string EventName
         {
             get => (string)GetValue(EventNameProperty);
@@ -272,12 +262,6 @@ namespace CommunityToolkit.Maui.Behaviors
         {
             get => (ICommand)GetValue(CommandProperty);
             set => SetValue(CommandProperty, value);
-        }
-
-        public object CommandParameter
-        {
-            get => GetValue(CommandParameterProperty);
-            set => SetValue(CommandParameterProperty, value);
         }
 
         EventInfo eventInfo;
@@ -303,8 +287,8 @@ namespace CommunityToolkit.Maui.Behaviors
 
         void OnTriggerHandled(object sender, EventArgs eventArgs)
         {
-            // Without a CommandParameter, the event's arguments are the parameter.
-            var parameter = CommandParameter ?? GetResolvedEventArgs(eventArgs);
+            // The event's arguments are the parameter.
+            var parameter = GetResolvedEventArgs(eventArgs);
             if (Command?.CanExecute(parameter) == true)
             {
                 Command.Execute(parameter);
