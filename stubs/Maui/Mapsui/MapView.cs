@@ -1,5 +1,5 @@
 // Stand-in for Mapsui and Mapsui.UI.Maui (not served here). A real MapView draws map tiles; here
-// it is a plain view that holds what it would show (its centre, whether it shows the satellite
+// it is a plain view that holds what it would show (whether it shows the satellite
 // picture, and its pins), for the host to print; ClickPin is what a tap on a pin does.
 using System.Collections.ObjectModel;
 using Microsoft.Maui.Controls;
@@ -8,8 +8,6 @@ namespace Mapsui
 {
     public class Map
     {
-        public double CenterLatitude { get; set; }
-        public double CenterLongitude { get; set; }
         public bool IsSatellite { get; set; }
     }
 }
@@ -20,12 +18,7 @@ namespace Mapsui.UI.Maui
     {
         public Position(double latitude, double longitude)
         {
-            Latitude = latitude;
-            Longitude = longitude;
         }
-
-        public double Latitude { get; }
-        public double Longitude { get; }
     }
 
     /// <summary>
@@ -50,7 +43,7 @@ namespace Mapsui.UI.Maui
 
     public class MapView : ContentView
     {
-        public Map Map { get; set; } = new Map();
+        public Map Map { get; } = new Map();
 
         public ObservableCollection<Pin> Pins { get; } = new ObservableCollection<Pin>();
 
@@ -66,8 +59,6 @@ namespace Mapsui.UI.Maui
 
         public void CenterOn(Position position)
         {
-            Map.CenterLatitude = position.Latitude;
-            Map.CenterLongitude = position.Longitude;
         }
     }
 }
