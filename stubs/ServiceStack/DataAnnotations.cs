@@ -35,11 +35,6 @@ namespace ServiceStack.DataAnnotations
     {
         public IndexAttribute() { }
 
-        public IndexAttribute(bool unique)
-        {
-            Unique = unique;
-        }
-
         public bool Unique { get; set; }
     }
 
@@ -51,7 +46,6 @@ namespace ServiceStack.DataAnnotations
     {
         public DefaultAttribute(int intValue)
         {
-            IntValue = intValue;
             DefaultValue = intValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
@@ -60,7 +54,6 @@ namespace ServiceStack.DataAnnotations
             DefaultValue = defaultValue;
         }
 
-        public int IntValue { get; set; }
         public string DefaultValue { get; set; }
     }
 
