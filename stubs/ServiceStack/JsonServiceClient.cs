@@ -47,19 +47,11 @@ namespace ServiceStack
 
         public TResponse Post<TResponse>(IReturn<TResponse> requestDto) => Send<TResponse>(Prepare("POST", requestDto));
 
-        public TResponse Put<TResponse>(IReturn<TResponse> requestDto) => Send<TResponse>(Prepare("PUT", requestDto));
-
-        public TResponse Delete<TResponse>(IReturn<TResponse> requestDto) => Send<TResponse>(Prepare("DELETE", requestDto));
-
         public Task<TResponse> GetAsync<TResponse>(IReturn<TResponse> requestDto) => SendAsync<TResponse>(Prepare("GET", requestDto));
-
-        public Task<TResponse> GetAsync<TResponse>(object requestDto) => SendAsync<TResponse>(Prepare("GET", requestDto));
 
         public Task<TResponse> PostAsync<TResponse>(IReturn<TResponse> requestDto) => SendAsync<TResponse>(Prepare("POST", requestDto));
 
         public Task PostAsync(IReturnVoid requestDto) => SendAsync<byte[]>(Prepare("POST", requestDto));
-
-        public Task<TResponse> PutAsync<TResponse>(IReturn<TResponse> requestDto) => SendAsync<TResponse>(Prepare("PUT", requestDto));
 
         public Task<TResponse> DeleteAsync<TResponse>(IReturn<TResponse> requestDto) => SendAsync<TResponse>(Prepare("DELETE", requestDto));
 
@@ -197,7 +189,7 @@ namespace ServiceStack
                     // Not a ServiceStack error body: the status line is all there is.
                 }
 
-                throw new WebServiceException((int)response.StatusCode, response.ReasonPhrase, status, text);
+                throw new WebServiceException((int)response.StatusCode, response.ReasonPhrase, status);
             }
 
             if (typeof(T) == typeof(byte[]))

@@ -21,13 +21,12 @@ namespace ServiceStack
     /// </summary>
     public class WebServiceException : Exception
     {
-        public WebServiceException(int statusCode, string statusDescription, ResponseStatus responseStatus, string responseBody)
+        public WebServiceException(int statusCode, string statusDescription, ResponseStatus responseStatus)
             : base(responseStatus?.Message ?? statusDescription)
         {
             StatusCode = statusCode;
             StatusDescription = statusDescription;
             ResponseStatus = responseStatus;
-            ResponseBody = responseBody;
         }
 
         public int StatusCode { get; }
@@ -36,19 +35,12 @@ namespace ServiceStack
 
         public ResponseStatus ResponseStatus { get; }
 
-        public string ResponseBody { get; }
-
         /// <summary>
         /// The ResponseStatus's error code, else the status description.
         /// </summary>
         public string ErrorCode
         {
             get { return ResponseStatus?.ErrorCode ?? StatusDescription; }
-        }
-
-        public string ErrorMessage
-        {
-            get { return ResponseStatus?.Message; }
         }
     }
 }

@@ -53,7 +53,7 @@ namespace ServiceStack.Host
             catch (Exception ex)
             {
                 var status = ServiceController.ToStatusCode(ex);
-                throw new WebServiceException(status, ((System.Net.HttpStatusCode)status).ToString(), ServiceController.ToResponseStatus(ex), null);
+                throw new WebServiceException(status, ((System.Net.HttpStatusCode)status).ToString(), ServiceController.ToResponseStatus(ex));
             }
 
             return response == null ? default : JsonSerializer.SerializeToString(response, response.GetType()).FromJson<TResponse>();
