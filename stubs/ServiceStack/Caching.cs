@@ -51,7 +51,6 @@ namespace ServiceStack.Messaging
 {
     public interface IMessage<T>
     {
-        T GetBody();
     }
 }
 

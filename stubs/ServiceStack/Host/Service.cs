@@ -10,7 +10,6 @@ namespace ServiceStack
 {
     public interface IServiceBase
     {
-        IRequest Request { get; }
     }
 
     /// <summary>
@@ -158,24 +157,17 @@ namespace ServiceStack.Logging
 {
     public interface ILog
     {
-        string Name { get; }
     }
 
     public static class LogManager
     {
         public static ILog GetLogger(Type type)
         {
-            return new TypeLog(type.FullName);
+            return new TypeLog();
         }
 
         private sealed class TypeLog : ILog
         {
-            public TypeLog(string name)
-            {
-                Name = name;
-            }
-
-            public string Name { get; }
         }
     }
 }

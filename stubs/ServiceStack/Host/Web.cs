@@ -9,8 +9,6 @@ namespace ServiceStack.Web
     {
         string Verb { get; }
 
-        string PathInfo { get; }
-
         NameValueCollection Headers { get; }
 
         string UserHostAddress { get; }
@@ -39,13 +37,7 @@ namespace ServiceStack.Web
     /// </summary>
     public interface IHttpFile
     {
-        string Name { get; }
-
         string FileName { get; }
-
-        long ContentLength { get; }
-
-        string ContentType { get; }
 
         Stream InputStream { get; }
     }
