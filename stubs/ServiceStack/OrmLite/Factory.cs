@@ -6,7 +6,6 @@ namespace ServiceStack.Data
     public interface IDbConnectionFactory
     {
         IDbConnection OpenDbConnection();
-        IDbConnection CreateDbConnection();
     }
 }
 

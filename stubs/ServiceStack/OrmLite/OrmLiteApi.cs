@@ -296,12 +296,6 @@ namespace ServiceStack.OrmLite
             return db.ExecuteAsync("DELETE FROM " + Quote(model.Name) + " WHERE " + Quote(model.PrimaryKey.FieldName) + " = " + SqlWriter.AddParam(values, id), Params(values));
         }
 
-        public static long Count<T>(this IDbConnection db, SqlExpression<T> expression)
-        {
-            var values = new List<object>();
-            return db.ExecuteScalar<long>(expression.ToCountStatement(values), Params(values));
-        }
-
         public static Task<long> CountAsync<T>(this IDbConnection db, SqlExpression<T> expression)
         {
             var values = new List<object>();

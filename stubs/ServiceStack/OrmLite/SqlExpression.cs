@@ -42,8 +42,6 @@ namespace ServiceStack.OrmLite
             return this;
         }
 
-        public SqlExpression<T> And(Expression<Func<T, bool>> predicate) => Where(predicate);
-
         public SqlExpression<T> Where(string sqlFilter, params object[] filterParams)
         {
             WhereParts.Add((sqlFilter, filterParams));
@@ -54,13 +52,6 @@ namespace ServiceStack.OrmLite
         {
             OrderByParts.Clear();
             OrderByParts.Add((keySelector, null, false));
-            return this;
-        }
-
-        public SqlExpression<T> OrderByDescending<TKey>(Expression<Func<T, TKey>> keySelector)
-        {
-            OrderByParts.Clear();
-            OrderByParts.Add((keySelector, null, true));
             return this;
         }
 
@@ -88,13 +79,6 @@ namespace ServiceStack.OrmLite
 
         public SqlExpression<T> Limit(int rows)
         {
-            Rows = rows;
-            return this;
-        }
-
-        public SqlExpression<T> Limit(int skip, int rows)
-        {
-            Offset = skip;
             Rows = rows;
             return this;
         }
