@@ -26,10 +26,9 @@ namespace LanreVik
             // page.
             if (!string.IsNullOrEmpty(user))
             {
-                // This clears every merged dictionary, including the one ApplyTheme just added, so
-                // a known user always gets the light theme whatever the saved preference.
-                Resources.MergedDictionaries.Clear();
-                Resources.MergedDictionaries.Add(new LightTheme());
+                // Only the theme dictionary is replaced, so a known user keeps the saved theme
+                // preference and the other merged dictionaries.
+                ApplyTheme(themeUserPreference);
                 AzureConnection.Instance.Initialize();
                 MainPage = new NavigationPage(new MainPage());
             }
