@@ -31,9 +31,9 @@ namespace LanreVik.Droid.Renderers
 
 			try
 			{
-				// Only buttons with a fully transparent background get the borderless ripple, so
-				// buttons with a visible color keep it.
-				if (Element.BackgroundColor.Alpha <= 0)
+				// Only buttons with no background color or a fully transparent one get the
+				// borderless ripple, so buttons with a visible color keep it.
+				if (Element.BackgroundColor == null || Element.BackgroundColor.Alpha <= 0)
 				{
 					try
 					{
