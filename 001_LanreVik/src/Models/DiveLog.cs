@@ -30,7 +30,7 @@ namespace LanreVik.Models
 		/// <summary>
 		/// The glyph shows only when there are photos; otherwise the string is empty.
 		/// </summary>
-		public string PhotoIcon => PhotosCount > 0 ? "&#xE3B0;" : "";
+		public string PhotoIcon => PhotosCount > 0 ? "\uE3B0" : "";
 		public string LocationText { get; set; }
 		public string Reference { get; set; }
 		public string MapUrl { get; set; }
