@@ -131,6 +131,9 @@ public class ProfileTests : IClassFixture<Backend>
         using var phone = new Phone(backend, email);
         phone.Do("tap profile_menu", "tap Settings", "tap Personal details", "type Full name Bram van Dijk", "tap Save details");
         Assert.Equal("Bram van Dijk", backend.Profile(email).DisplayName);
+        // Spaces before the first name stay out of the last name.
+        phone.Do("type Full name \"  Anna de Vries\"", "tap Save details");
+        Assert.Equal(("Anna", "de Vries"), (backend.Profile(email).FirstName, backend.Profile(email).LastName));
 
         Assert.Contains("toast: Incorrect password", phone.Do("tap Change password", "answer Ok Zeeland2023"));
         phone.Do("tap Change password", "answer Ok " + Phone.Password);

@@ -29,7 +29,7 @@ public static class Validator
         {
             // Everything after the first name and its separator becomes the last name, so "Anna
             // van Dijk" gives "van Dijk"; extra spaces are trimmed off.
-            lastName = text.Substring(firstName.Length+1).Trim();
+            lastName = text.Trim().Substring(firstName.Length+1).Trim();
         }
         else
         {
