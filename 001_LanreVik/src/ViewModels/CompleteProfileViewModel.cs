@@ -67,7 +67,7 @@ namespace LanreVik.ViewModels
         public ICommand CompleteCommand => new Command(async () =>
          {
              // Nothing happens when the name cannot be split into a first and last name.
-             if(Validator.FirstAndLastName(FullName, out var firstName, out var lastName))
+             if(!IsBusy && Validator.FirstAndLastName(FullName, out var firstName, out var lastName))
              {
                  IsBusy = true;
                  
@@ -118,6 +118,8 @@ namespace LanreVik.ViewModels
         {
             IsBusy = true;
 
+            try
+            {
             var result = await MediaPicker.Default.PickPhotoAsync();
             if (result != null)
             {
@@ -134,8 +136,19 @@ namespace LanreVik.ViewModels
                 memoryStream.Position = 0; // Reset the position for new Image.SetStream.
                 Image = ImageSource.FromStream(() => memoryStream);
             }
-
-            IsBusy = false;
+            }
+            catch (Exception ex)
+            {
+                await Application.Current.MainPage.DisplayAlert(
+                    AppResources.SomethingWrongOrMissing, //title
+                    ex.Message, //message
+                    "OK" //cancel
+                    );
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         },
             () => !IsBusy);
 
