@@ -43,9 +43,11 @@ namespace LanreVik.ViewModels
         public ICommand SubmitCommand => new Command(async () =>
         {
             IsBusy = true;
+            try
+            {
 
-            // There is no try block, so if this throws IsBusy stays true and the command stays
-            // disabled.
+            // If this throws, the finally block below resets IsBusy so the command is enabled
+            // again.
             await backend.AddDiveLogFeedback(reference, Feedback);
 
             await App.NavigationService.PopModal();
@@ -57,7 +59,11 @@ namespace LanreVik.ViewModels
                 BackgroundColor = Color.FromArgb("#FF8333")
             });
 
-            IsBusy = false;
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         },
             () => !IsBusy);
     }
