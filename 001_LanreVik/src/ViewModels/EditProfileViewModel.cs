@@ -18,6 +18,7 @@ public class EditProfileViewModel : BaseViewModel
     private int divesLogged;
     private int spotsCreated;
     private string description;
+    private bool profileLoaded;
 
     private ImageSource image = "avatar_placeholder.png";
 
@@ -41,6 +42,7 @@ public class EditProfileViewModel : BaseViewModel
             Description = profile.Description;
             // A null certification list from the backend is treated as empty.
             Certifications.AddRange(profile.Certifications ?? new List<string>(), System.Collections.Specialized.NotifyCollectionChangedAction.Add);
+            profileLoaded = true;
             if (!profile.ProfileUrl.IsNullOrEmpty() && profile.ProfileUrl.StartsWith("http"))
             {
                 Image = new UriImageSource
@@ -145,9 +147,9 @@ public class EditProfileViewModel : BaseViewModel
 
     private async Task UpdateProfile()
     {
-        // The profile is saved only when the name splits into a first and last name. Otherwise the
-        // change stays local and is not sent.
-        if (Utility.Validator.FirstAndLastName(Name, out var firstName, out var lastName))
+        // The profile is saved only after it has loaded and when the name splits into a first and
+        // last name. Otherwise the change stays local and is not sent.
+        if (profileLoaded && Utility.Validator.FirstAndLastName(Name, out var firstName, out var lastName))
         {
             await backend.CompleteAccount(firstName, lastName, Description, Certifications.ToList());
         }
