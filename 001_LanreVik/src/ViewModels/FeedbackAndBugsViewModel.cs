@@ -2,6 +2,7 @@ namespace LanreVik.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using LanreVik.Services;
 using Microsoft.Maui.ApplicationModel;
@@ -59,11 +60,13 @@ public class FeedbackAndBugsViewModel : BaseViewModel
                     await App.NavigationService.GoBack();
                     await Email.ComposeAsync(message);
                 }
-                catch (FeatureNotSupportedException)
+                catch (FeatureNotSupportedException ex)
                 {
+                    await ShowSendFailedAsync(ex);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    await ShowSendFailedAsync(ex);
                 }
                 finally
                 {
@@ -72,4 +75,7 @@ public class FeedbackAndBugsViewModel : BaseViewModel
             }, () => !this.IsBusy);
         }
     }
+
+    private static Task ShowSendFailedAsync(Exception ex) =>
+        Application.Current.MainPage.DisplayAlert(Resx.AppResources.SomethingWrongOrMissing, ex.Message, "OK");
 }
