@@ -219,8 +219,11 @@ public class HomePageViewModel : BaseViewModel
                             this._resetTimer = new System.Threading.Timer(obj =>
                             {
                                 // This callback runs on a thread-pool thread, not the main thread.
-                                this.IsRefreshing = false;
-                                this.View.ResetScroller();
+                                MainThread.BeginInvokeOnMainThread(() =>
+                                {
+                                    this.IsRefreshing = false;
+                                    this.View.ResetScroller();
+                                });
                             }, null, 400, -1);
                             return;
                         }
