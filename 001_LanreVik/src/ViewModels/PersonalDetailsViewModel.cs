@@ -123,9 +123,9 @@ public class PersonalDetailsViewModel : BaseViewModel
     {
         IsBusy = true;
 
-        // Saves only when Name splits into a first and last name. Description and certifications
+        // Saves only when the profile is loaded and Name splits into a first and last name. Description and certifications
         // are sent back unchanged from the loaded profile.
-        if (Validator.FirstAndLastName(Name, out var firstName, out var lastName))
+        if (profile != null && Validator.FirstAndLastName(Name, out var firstName, out var lastName))
         {
             await backend.CompleteAccount(firstName, lastName, profile!.Description, profile!.Certifications);
         }
