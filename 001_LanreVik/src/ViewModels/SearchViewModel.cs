@@ -74,7 +74,7 @@ public class SearchViewModel : BaseViewModel
 									    ExcludeShop = false,
 									    ExcludeSpot = false
 								    })
-							    .ConfigureAwait(false);
+							    .ConfigureAwait(true);
 
 		                    // Results are grouped under a header for each kind, in a fixed order,
 		                    // and a kind with no hits gets no header.
