@@ -140,12 +140,23 @@ namespace LanreVik.ViewModels
 
                     var registerResponse = await backend.Register(Username, Password);
 
-                    // Only this error code is shown as a taken address; every other failure falls
-                    // through to logout and login.
+                    // Only this error code is shown as a taken address; every other failure is
+                    // reported and stops before logout and login.
                     if (registerResponse.ResponseStatus?.ErrorCode == "ArgumentException")
                     {
                         UsernameValidationHeight = 20D;
                         UsernameValidationText = "Email address already exists";
+                        return;
+                    }
+
+                    if (registerResponse.ResponseStatus?.ErrorCode != null)
+                    {
+                        UserDialogs.Instance.ShowToast(new global::Controls.UserDialogs.Maui.ToastConfig()
+                        {
+                            Message = "Registration failed",
+                            Position = ToastPosition.Bottom,
+                            BackgroundColor = Color.FromArgb("#FF8333")
+                        });
                         return;
                     }
 
