@@ -292,7 +292,7 @@ namespace LanreVik.ViewModels
                     SpotCircumstancesViewModel = new SpotCircumstancesViewModel();
                     var t3 = SpotCircumstancesViewModel.Initialize(spotCircumstances);
 
-                    await Task.WhenAll(t1, t2, t3).ConfigureAwait(false);
+                    await Task.WhenAll(t1, t2, t3);
 
                     // Shortens the description to its first 40 space-separated words plus "...".
                     // For example, a 45-word text shows 40 words followed by "...", while a
