@@ -146,6 +146,8 @@ namespace LanreVik.ViewModels
                 return new Command(async () =>
                {
                    IsBusy = true;
+                   try
+                   {
                    // A null date falls back to today.
                    var tides = await backend.GetTides(SelectedSpot.Reference, DiveDate ?? DateTime.Today);
                    Tides.Clear();
@@ -161,7 +163,14 @@ namespace LanreVik.ViewModels
                    OnPropertyChanged(nameof(Tides));
                    // Every search hides the shortcut button.
                    ShowAddShortcutButton = false;
-                   IsBusy = false;
+                   }
+                   catch
+                   {
+                   }
+                   finally
+                   {
+                       IsBusy = false;
+                   }
                }, () => !IsBusy);
             }
         }
