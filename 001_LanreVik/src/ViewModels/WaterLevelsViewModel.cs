@@ -68,7 +68,11 @@ namespace LanreVik.ViewModels
                 return new Command(async () =>
                 {
                     // Day and time of Month are ignored.
-                    var t = await backend.GetTidesByMonth(Month.Month, Month.Year);
+                    var requested = Month;
+                    var t = await backend.GetTidesByMonth(requested.Month, requested.Year);
+                    // A newer month was chosen while this request was running.
+                    if (requested != Month)
+                        return;
                     Tides.Clear();
                     if (t != null)
                     {
