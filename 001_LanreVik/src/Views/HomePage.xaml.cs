@@ -98,10 +98,10 @@ namespace LanreVik.Views
                     if (DeviceInfo.Platform == DevicePlatform.Android)
                         refreshImage.Margin = new Thickness(0, 4, 0, 4);
                     
-                    // Loops until the scroll view reports exactly 48, retrying every 100 ms;
+                    // Loops until the scroll view reports 48 (within a pixel), retrying every 100 ms;
                     // ScrollToAsync failures are swallowed, so the loop only ends once the
                     // position settles there.
-                    while (scrollView.ScrollY != 48)
+                    while (Math.Abs(scrollView.ScrollY - 48) >= 1)
                     {
                         await Task.Delay(100);
                         try
