@@ -162,6 +162,7 @@ namespace LanreVik.Views
             {
                 RowDefinitions = new RowDefinitionCollection(
                     new RowDefinition(GridLength.Auto),
+                    new RowDefinition(GridLength.Auto),
                     new RowDefinition(GridLength.Star),
                     new RowDefinition(GridLength.Auto)),
                 Padding = new Thickness(15)
@@ -196,7 +197,7 @@ namespace LanreVik.Views
                 HeightRequest = 50d,
                 MinimumHeightRequest = 50d
             };
-            searchFrame.SetValue(Grid.RowProperty, 0);
+            searchFrame.SetValue(Grid.RowProperty, 1);
 
             var searchStack = new StackLayout
             {
@@ -239,7 +240,7 @@ namespace LanreVik.Views
             {
                 Spacing = 10d
             };
-            resultsStack.SetValue(Grid.RowProperty, 1);
+            resultsStack.SetValue(Grid.RowProperty, 2);
 
             var resultsList = new ListView(ListViewCachingStrategy.RecycleElement);
             resultsList.SetBinding(VisualElement.IsVisibleProperty, new Binding("HasSearchResults"));
@@ -321,7 +322,7 @@ namespace LanreVik.Views
                 BackgroundColor = Colors.White,
                 BorderWidth = 1d
             };
-            addSpotButton.SetValue(Grid.RowProperty, 2);
+            addSpotButton.SetValue(Grid.RowProperty, 3);
             addSpotButton.SetBinding(Button.CommandProperty, new Binding("AddNewSpotsCommand"));
             addSpotButton.SetValue(Button.FontFamilyProperty, GetStaticResource("BoldFont"));
             addSpotButton.SetValue(Button.TextColorProperty, GetStaticResource("GradientStartColor"));
