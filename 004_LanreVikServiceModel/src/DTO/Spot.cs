@@ -589,11 +589,11 @@ public class Request
     public string Query { get; set; }
 }
 /// <summary>
-/// Value is an int here, so an icon address arriving as text will not bind to it.
+/// Value holds the icon address as text, as the weather service sends it.
 /// </summary>
 public class WeatherIconUrl
 {
-    public int Value { get; set; }
+    public string Value { get; set; }
 }
 public class WeatherDesc
 {
