@@ -11,7 +11,7 @@ namespace RALLAVIA.Admin.ServiceModel
 
     [Route("/categoryfilter", "GET")]
     public class GetCategoryFilter
-        : IReturn<GetCategoryResponse>
+        : IReturn<GetCategoryFilterResponse>
     {
         public int Id { get; set; }
     }
