@@ -11,7 +11,7 @@ namespace RALLAVIA.Admin.ServiceModel
 
     [Route("/categoryfiltervalue", "GET")]
     public class GetCategoryFilterValue
-        : IReturn<GetCategoryResponse>
+        : IReturn<GetCategoryFilterValueResponse>
     {
         public int Id { get; set; }
     }
