@@ -217,11 +217,11 @@ namespace RALLAVIA.Admin.ServiceModel
     }
 
     /// <summary>
-    /// The declared return type is the custom text response, while GetCustomTextTypeResponse is
-    /// declared above; clients typed on this contract get a CustomText property.
+    /// The declared return type is GetCustomTextTypeResponse; clients typed on this contract get a
+    /// CustomTextType property.
     /// </summary>
     [Route("/customtexttype", "GET")]
-    public class GetCustomTextType : IReturn<GetCustomTextResponse> //API
+    public class GetCustomTextType : IReturn<GetCustomTextTypeResponse> //API
     {
         public int Id { get; set; }
     }
