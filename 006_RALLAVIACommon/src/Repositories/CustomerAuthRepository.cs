@@ -360,7 +360,7 @@ namespace RALLAVIA.Common.Repositories
 
             var jsonBackendServiceClient = GetBackendClient();
 
-            jsonBackendServiceClient.PostAsync(new CustomerAuthTerminate()
+            jsonBackendServiceClient.Post(new CustomerAuthTerminate()
             {
                 UserAuthId = userAuthId
             });
