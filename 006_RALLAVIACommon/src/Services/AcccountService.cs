@@ -117,6 +117,7 @@ namespace RALLAVIA.Common.Services
             return response;
         }
 
+        [Authenticate]
         public async Task<AccountTerminateResponse> Post(AccountTerminateRequest request)
         {
             AccountTerminateResponse response = new AccountTerminateResponse();
