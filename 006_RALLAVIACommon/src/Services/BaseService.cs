@@ -20,13 +20,13 @@ namespace RALLAVIA.Common.Services
         }
 
         private readonly HeaderItem[] HeaderItems = new HeaderItem[]{
-            new HeaderItem("HTTP_X_FORWARDED_FOR", true),
-            new HeaderItem("HTTP_X_FORWARDED", false),
-            new HeaderItem("HTTP_CLIENT_IP", false),
-            new HeaderItem("HTTP_X_CLUSTER_CLIENT_IP", false),
-            new HeaderItem("HTTP_FORWARDED_FOR", false),
-            new HeaderItem("HTTP_FORWARDED", false),
-            new HeaderItem("HTTP_VIA", false),
+            new HeaderItem("X-Forwarded-For", true),
+            new HeaderItem("X-Forwarded", false),
+            new HeaderItem("Client-IP", false),
+            new HeaderItem("X-Cluster-Client-IP", false),
+            new HeaderItem("Forwarded-For", false),
+            new HeaderItem("Forwarded", false),
+            new HeaderItem("Via", false),
             new HeaderItem("REMOTE_ADDR", false)
         };
 
