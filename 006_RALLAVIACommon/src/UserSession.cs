@@ -39,14 +39,14 @@ namespace RALLAVIA.Common
             base.OnCreated(httpReq);
         }
 
-        public override async void OnAuthenticated(IServiceBase authService, IAuthSession session, IAuthTokens tokens, Dictionary<string, string> authInfo)
+        public override void OnAuthenticated(IServiceBase authService, IAuthSession session, IAuthTokens tokens, Dictionary<string, string> authInfo)
         {
             base.OnAuthenticated(authService, session, tokens, authInfo);
 
             IJsonBackendServiceClient client = this.GetClient();
             UserSession userSession = session as UserSession;
 
-            GetCustomerResponse response = await client.GetAsync(new GetCustomer() { Id = int.Parse(session.UserAuthId) });
+            GetCustomerResponse response = client.Get(new GetCustomer() { Id = int.Parse(session.UserAuthId) });
 
             Customer customer = response.Customer;
 
