@@ -155,14 +155,14 @@ public class WaitToFinishMemoryCacheTests
 public class WaitToFinishMemoryCacheTimeoutTests
 {
     [Fact]
-    public async Task ACallerWaitingLongerThanAMinuteGetsDefault()
+    public async Task ACallerWaitingLongerThanAMinuteLoadsItself()
     {
         var cache = new WaitToFinishMemoryCache<string>();
         var slowLoad = new TaskCompletionSource<string>();
         var first = cache.GetOrCreateAsync("spots", () => slowLoad.Task);
 
         var started = DateTime.UtcNow;
-        Assert.Null(await cache.GetOrCreateAsync("spots", () => Task.FromResult("second loader")));
+        Assert.Equal("second loader", await cache.GetOrCreateAsync("spots", () => Task.FromResult("second loader")));
         Assert.True(DateTime.UtcNow - started >= TimeSpan.FromMilliseconds(WaitToFinishMemoryCache<string>.WaitMilliseconds - 1000));
 
         slowLoad.SetResult("spots list");

@@ -60,6 +60,11 @@ public sealed class WaitToFinishMemoryCache<T>
                     _locks.TryRemove(key, out mylock);
                 }
             }
+            else
+            {
+                // The other loader took too long, so this caller loads the item itself.
+                cacheEntry = await createItem().ConfigureAwait(false);
+            }
         }
         return cacheEntry;
     }
@@ -90,6 +95,11 @@ public sealed class WaitToFinishMemoryCache<T>
                     mylock.Release();
                     _locks.TryRemove(key, out mylock);
                 }
+            }
+            else
+            {
+                // The other loader took too long, so this caller loads the item itself.
+                cacheEntry = createItem();
             }
         }
         return cacheEntry;
