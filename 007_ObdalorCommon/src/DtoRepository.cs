@@ -239,6 +239,8 @@ namespace Obdalor.Common
             // The stored row is loaded first and the transfer values are copied over it, so entity
             // fields the update type lacks keep their stored values.
             var entityUpdate = await db.SingleByIdAsync<TEntity>(entity.Id);
+            if (entityUpdate == null)
+                return default;
             entityUpdate = entityUpdate.PopulateWith(entity);
             // Runs after the copy, so values set here win over the transfer object.
             FillUpdateValues(entityUpdate, entity, db);

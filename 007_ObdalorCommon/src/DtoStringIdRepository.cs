@@ -189,6 +189,8 @@ public abstract class DtoStringIdRepository<TEntity, TDtoForSelect, TDtoForInser
     public virtual async Task<TDtoForSelect?> UpdateAsync(TDtoForUpdate entity, IDbConnection db)
     {
         var result = await db.SingleByIdAsync<TEntity>(entity.Id!);
+        if (result == null)
+            return default;
 
         // Update defaults are applied before the input is copied, so values from the input win
         // over them.

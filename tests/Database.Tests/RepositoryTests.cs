@@ -93,6 +93,7 @@ public class RepositoryTests : IClassFixture<PostgresDatabase>
 
         Assert.Null(await shops.GetByIdAsync(added.Id));
         Assert.Null(await shops.GetByIdAsync(-1));
+        Assert.Null(await shops.UpdateAsync(new ShopForUpdate { Id = added.Id, Name = "Zeeland Divers", CountryCode = "BE", ShopRelationTypeId = 2 }));
         using (var db = database.Factory.Open())
         {
             Assert.Empty(db.Select<Db.ShopImage>(a => a.IdShop == added.Id));
@@ -183,5 +184,7 @@ public class RepositoryTests : IClassFixture<PostgresDatabase>
 
         await notes.DeleteAsync(added.Id);
         Assert.Null(await notes.GetByIdAsync(added.Id));
+        // A row that is gone is not updated: the update finds nothing.
+        Assert.Null(await notes.UpdateAsync(new Note { Id = added.Id, Text = "Low tide at eleven" }));
     }
 }
