@@ -15,10 +15,10 @@ public interface IMessageProcessor<TRequest> where TRequest : IReturnVoid
 }
 
 /// <summary>
-/// The constraint is IReturn&lt;TRequest&gt;, so the request type names itself as its return type,
-/// while Process returns TResponse.
+/// The constraint is IReturn&lt;TResponse&gt;, so the request type names TResponse as its return type,
+/// which Process returns.
 /// </summary>
-public interface IMessageProcessor<TRequest, TResponse> where TRequest : IReturn<TRequest>
+public interface IMessageProcessor<TRequest, TResponse> where TRequest : IReturn<TResponse>
 {
     TResponse Process(IMessage<TRequest> request);
 }
