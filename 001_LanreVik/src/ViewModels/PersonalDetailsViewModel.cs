@@ -123,8 +123,8 @@ public class PersonalDetailsViewModel : BaseViewModel
     {
         IsBusy = true;
 
-        // Saves only when the profile is loaded and Name splits into a first and last name. Description and certifications
-        // are sent back unchanged from the loaded profile.
+        // Saves only when the profile is loaded and Name splits into a first and last name.
+        // Description and certifications are sent back unchanged from the loaded profile.
         if (profile != null && Validator.FirstAndLastName(Name, out var firstName, out var lastName))
         {
             await backend.CompleteAccount(firstName, lastName, profile!.Description, profile!.Certifications);
