@@ -9,8 +9,6 @@ namespace ServiceStack
 
         TResponse Post<TResponse>(IReturn<TResponse> requestDto);
 
-        Task<TResponse> GetAsync<TResponse>(IReturn<TResponse> requestDto);
-
         Task<TResponse> PostAsync<TResponse>(IReturn<TResponse> requestDto);
 
         Task PostAsync(IReturnVoid requestDto);

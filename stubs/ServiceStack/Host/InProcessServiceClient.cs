@@ -19,8 +19,6 @@ namespace ServiceStack.Host
 
         public TResponse Post<TResponse>(IReturn<TResponse> requestDto) => Send<TResponse>("POST", requestDto);
 
-        public Task<TResponse> GetAsync<TResponse>(IReturn<TResponse> requestDto) => SendAsync<TResponse>("GET", requestDto);
-
         public Task<TResponse> PostAsync<TResponse>(IReturn<TResponse> requestDto) => SendAsync<TResponse>("POST", requestDto);
 
         public Task PostAsync(IReturnVoid requestDto) => SendAsync<object>("POST", requestDto);
