@@ -17,9 +17,10 @@ namespace LanreVik.ServiceModel
     }
 
     /// <summary>
-    /// Has no verbs and shares its path with GetDiscoveryListRequest; Lat and Lng are optional.
+    /// Has no verbs and a path of its own, as the list takes GET and POST on /discoveries; Lat
+    /// and Lng are optional.
     /// </summary>
-    [Route("/discoveries")]
+    [Route("/discoveries/near")]
     public sealed class DiscoveryRequest : IReturn<List<Discovery>>
     {
         public double? Lat { get; set; }
