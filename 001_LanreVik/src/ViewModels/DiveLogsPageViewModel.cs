@@ -252,8 +252,7 @@ public class DiveLogsPageViewModel : BaseViewModel
             IsBusy = true;
             var task = new TaskCompletionSource<SearchResult?>();
             await App.NavigationService.ShowModal("SelectSpotPage", task);
-            // ConfigureAwait(false) means the following property sets may run off the UI thread.
-            var result = await task.Task.ConfigureAwait(false);
+            var result = await task.Task;
             SelectedSpot = result;
             UpdateSpotName();
             IsBusy = false;
