@@ -9,6 +9,7 @@ namespace LanreVik.Models
 	/// </summary>
 	public class Shop
 	{
+		public string Reference { get; set; }
 		public string Name { get; set; }
 		public string Location { get; set; }
 		public string Distance { get; set; }

@@ -543,6 +543,7 @@ public class DGBackendService : IBackendService
 
     private static Shop ToShop(ServiceModel.DTO.Shop shop, string distance) => new Shop
     {
+        Reference = shop.Reference,
         Name = shop.Name,
         Location = shop.City,
         Distance = distance,

@@ -75,10 +75,11 @@ public class NearbyShopsViewModel : BaseViewModel
             var result = await Backend.GetShopsNear(parameters.Location.Latitude, parameters.Location.Longitude,
                 100, 0, 11).ConfigureAwait(false);
             // Shops is bound to the UI, so it is replaced on the main thread. If there is no main
-            // page, the fetched result is dropped.
+            // page, the fetched result is dropped. The shop of ShopReference is left out, as
+            // FetchMoreCommand's offset counts it.
             Application.Current?.MainPage?.Dispatcher.Dispatch(() =>
             {
-                Shops.ReplaceRange(result);
+                Shops.ReplaceRange(result.Where(s => string.IsNullOrEmpty(parameters.ShopReference) || s.Reference != parameters.ShopReference));
             });
         }
         finally
@@ -110,8 +111,8 @@ public class NearbyShopsViewModel : BaseViewModel
         inLoadMore = true;
         try
         {
-            // The offset skips one extra item when a ShopReference is set. For example, 11 shown
-            // shops plus a reference gives offset 12.
+            // The offset skips one extra item when a ShopReference is set. For example, 10 shown
+            // shops plus the left-out reference gives offset 11.
             var result = await Backend.GetShopsNear(parameters!.Location!.Latitude, parameters.Location.Longitude,
                 100, Shops.Count + (string.IsNullOrEmpty(parameters.ShopReference) ? 0 : 1), 10).ConfigureAwait(false);
             Application.Current?.MainPage?.Dispatcher.Dispatch(() => { Shops.AddRange(result); });
