@@ -110,23 +110,30 @@ public class EditProfileViewModel : BaseViewModel
 
     public ICommand UploadImageCommand => new Command(async () =>
     {
-        var result = await MediaPicker.PickPhotoAsync();
-
-        if (result is not null)
+        try
         {
-            var stream = await result.OpenReadAsync();
-            MemoryStream memoryStream = new MemoryStream();
-            await stream.CopyToAsync(memoryStream);
-            var photoBytes = memoryStream.ToArray();
-            if (photoBytes.Length is 0)
-                return;
+            var result = await MediaPicker.PickPhotoAsync();
 
-            var filename = result.FileName;
-            // The stream is rewound after ToArray because the image source reads memoryStream from
-            // the start. The same stream is returned on every read.
-            memoryStream.Position = 0;
-            Image = ImageSource.FromStream(() => memoryStream);
-            await backend.UploadProfilePhoto(photoBytes, filename);
+            if (result is not null)
+            {
+                var stream = await result.OpenReadAsync();
+                MemoryStream memoryStream = new MemoryStream();
+                await stream.CopyToAsync(memoryStream);
+                var photoBytes = memoryStream.ToArray();
+                if (photoBytes.Length is 0)
+                    return;
+
+                var filename = result.FileName;
+                // The stream is rewound after ToArray because the image source reads memoryStream from
+                // the start. The same stream is returned on every read.
+                memoryStream.Position = 0;
+                Image = ImageSource.FromStream(() => memoryStream);
+                await backend.UploadProfilePhoto(photoBytes, filename);
+            }
+        }
+        catch (Exception ex)
+        {
+            await Application.Current.MainPage.DisplayAlert(AppResources.SomethingWrongOrMissing, ex.Message, "OK");
         }
     });
 

@@ -26,18 +26,28 @@ namespace LanreVik.ViewModels
                 return new Command(async () =>
                 {
                     IsBusy = true;
-                    var result = await MediaPicker.Default.PickPhotoAsync();
-                    if (result != null)
+                    try
                     {
-                        // The placeholder is taken out and re-added after the new photo so it
-                        // stays last. On the first pick nothing is removed, and the placeholder is
-                        // added for the first time.
-                        Photos.Remove(lastPhoto);
-                        Photos.Add(new MediaFile { Path = result.FullPath, PreviewPath = result.FullPath, Type = MediaFileType.Image });
-                        Photos.Add(lastPhoto);
-                        OnPropertyChanged(nameof(Photos));
+                        var result = await MediaPicker.Default.PickPhotoAsync();
+                        if (result != null)
+                        {
+                            // The placeholder is taken out and re-added after the new photo so it
+                            // stays last. On the first pick nothing is removed, and the placeholder is
+                            // added for the first time.
+                            Photos.Remove(lastPhoto);
+                            Photos.Add(new MediaFile { Path = result.FullPath, PreviewPath = result.FullPath, Type = MediaFileType.Image });
+                            Photos.Add(lastPhoto);
+                            OnPropertyChanged(nameof(Photos));
+                        }
                     }
-                    IsBusy = false;
+                    catch (Exception ex)
+                    {
+                        await Application.Current.MainPage.DisplayAlert(Resx.AppResources.SomethingWrongOrMissing, ex.Message, "OK");
+                    }
+                    finally
+                    {
+                        IsBusy = false;
+                    }
                 }, () => !IsBusy);
             }
         }
