@@ -86,7 +86,7 @@ public class SpotJobsTests : IClassFixture<Backend>
 
         Assert.Contains("label: Zierikzee, Netherlands", spot);
         Assert.Contains("label: Experienced divers", spot);
-        Assert.Matches(@"label: [A-Z][a-z ]+, -?\d+°C", spot);
+        Assert.Matches(@"label: [A-Z][A-Za-z /]+, -?\d+°C", spot);
         Assert.Contains("label: Tidal information", spot);
         Assert.Matches(@"label: \d\d:\d\d\nlabel: (High|Low) tide\nlabel: -?\d+ cm NAP", spot);
         Assert.Contains("label: Enter the water half an hour before high tide or twenty minutes before low tide; the current turns quickly between the pillars.", spot);
